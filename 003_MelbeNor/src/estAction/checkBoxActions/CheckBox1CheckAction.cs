@@ -1,0 +1,16 @@
+using MelbeNor.estAction.checkBoxActions;
+using MelbeNor.estAction.cmnProc;
+using MelbeNor.guiComp;
+using MelbeNor.beans;
+using MelbeNor.soldevia;
+
+namespace MelbeNor.estAction.checkBoxActions
+{
+    /// <summary>
+    /// Has no members of its own; all check behaviour comes from CheckBoxCopyParamAction.
+    /// </summary>
+    public class CheckBox1CheckAction : CheckBoxCopyParamAction
+    {
+	}
+
+}

@@ -1,0 +1,16 @@
+using MelbeNor.guiComp;
+using MelbeNor.beans;
+
+
+namespace MelbeNor.estAction.checkBoxActions
+{
+    /// <summary>
+    /// All behaviour comes from CheckBoxCopyParamAction; this type only binds it to this checkbox.
+    /// </summary>
+    public class CheckBox38CheckAction : CheckBoxCopyParamAction
+    {
+        public CheckBox38CheckAction()
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using MelbeNor.constant;
+
+namespace MelbeNor.estAction.checkBoxActions
+{
+    /// <summary>
+    /// Behaviour comes entirely from CheckBoxCopyParamAction.
+    /// </summary>
+    public class CheckBox73CheckAction : CheckBoxCopyParamAction
+    {
+    }
+}

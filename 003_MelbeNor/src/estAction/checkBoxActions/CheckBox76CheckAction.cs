@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using MelbeNor.beans;
+using MelbeNor.guiInput;
+using SOLDEVIA;
+using MelbeNor.estAction.cmnProc;
+using MelbeNor.constant;
+
+namespace MelbeNor.estAction.checkBoxActions
+{
+    /// <summary>
+    /// Inherits all behaviour from CheckBoxCopyParamAction unchanged.
+    /// </summary>
+    public class CheckBox76CheckAction : CheckBoxCopyParamAction
+    {
+    }
+
+}

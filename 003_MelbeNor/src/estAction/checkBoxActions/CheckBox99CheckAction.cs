@@ -1,0 +1,14 @@
+using Excel = Microsoft.Office.Interop.Excel;
+using MelbeNor.beans;
+using MelbeNor.estAction;
+using MelbeNor.constant;
+
+namespace MelbeNor.estAction.checkBoxActions
+{
+    /// <summary>
+    /// Found by name from checkbox "CheckBox99"; all behaviour comes from the base class.
+    /// </summary>
+    public class CheckBox99CheckAction : CheckBoxCopyParamAction
+    {
+    }
+}
