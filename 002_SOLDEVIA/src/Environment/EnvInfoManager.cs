@@ -94,7 +94,7 @@ namespace SOLDEVIA.Environment
         protected static EnvInfoManager CreateInstance()
         {
             // 環境定義ファイルパスを生成
-            string cnfPath = _appBasePath + "\\" + _cfgPath;
+            string cnfPath = System.IO.Path.Combine(_appBasePath, _cfgPath.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 
             // Fields are filled on a local instance and _inst is assigned only by the caller, so a
             // throw part way through leaves no half-loaded singleton.
@@ -228,11 +228,11 @@ namespace SOLDEVIA.Environment
                 String templtePath = eim._templatePath.Trim();
                 if (templtePath.Length > 0)
                 {
-                    // Adds a trailing backslash so callers can append a file name. For example,
-                    // "C:\tpl" becomes "C:\tpl\".
-                    if (!templtePath.Substring(templtePath.Length - 1).Equals(@"\"))
+                    // Adds a trailing directory separator so callers can append a file name. For
+                    // example, "C:\tpl" becomes "C:\tpl\" on Windows and "tpl" becomes "tpl/" on Linux.
+                    if (!templtePath.Substring(templtePath.Length - 1).Equals(System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
-                        eim._templatePath = templtePath + @"\";
+                        eim._templatePath = templtePath + System.IO.Path.DirectorySeparatorChar;
                     }
                     else
                     {
@@ -251,11 +251,11 @@ namespace SOLDEVIA.Environment
                 String nodeIoPath = eim._reportIoPath;
                 if(nodeIoPath.Length>0)
                 {
-                    if (!nodeIoPath.Substring(nodeIoPath.Length-1).Equals (@"\"))
+                    if (!nodeIoPath.Substring(nodeIoPath.Length-1).Equals (System.IO.Path.DirectorySeparatorChar.ToString()))
                     {
-                        // The trailing backslash is added before the dot check. So ".\out" becomes
-                        // base + "\out\", and the base path itself must not end in a backslash.
-                        nodeIoPath = nodeIoPath + @"\";
+                        // The trailing separator is added before the dot check. So ".\out" becomes
+                        // base + "\out\", and the base path itself must not end in a separator.
+                        nodeIoPath = nodeIoPath + System.IO.Path.DirectorySeparatorChar;
                     }
                     if ((nodeIoPath.Substring(0, 1)).Equals(@"."))
                     {

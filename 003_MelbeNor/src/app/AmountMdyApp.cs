@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using MelbeNor.mitenix;
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.DB;
 using MelbeNor.utils;
 using MelbeNor.beans;
 

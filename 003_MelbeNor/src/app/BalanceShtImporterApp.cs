@@ -98,7 +98,7 @@ namespace MelbeNor.app
 	                            bRslt = ProjectPathUtil.CreateFolder(outputFolder);
 	                            if (bRslt)
 	                            {
-	                                pjInfo.SheetsFilePath = outputFolder + "\\" + sheetNm;
+	                                pjInfo.SheetsFilePath = outputFolder + System.IO.Path.DirectorySeparatorChar + sheetNm;
 	                                pjInfo.UnitValue = (int)fqData.UnitValue;
 	                                pjInfo.UnitName = fqData.UnitName;
 	                                pMitenix.CreateProject(pjInfo);

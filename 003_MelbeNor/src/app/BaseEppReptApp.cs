@@ -1,6 +1,5 @@
 namespace MelbeNor.app
 {
-    using SOLDEVIA.A00_Fw.bn;
     using SOLDEVIA.AppLogic;
     using SOLDEVIA.QUANOBEXException;
     using Microsoft.Office.Interop.Excel;
@@ -160,11 +159,11 @@ namespace MelbeNor.app
             if (str.Length == 0)
             {
                 // An empty project path resolves to the current directory.
-                str = ".\\";
+                str = "." + System.IO.Path.DirectorySeparatorChar;
             }
-            else if (!str.Substring(str.Length - 1).Equals(@"\"))
+            else if (!str.Substring(str.Length - 1).Equals(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                str = str + @"\";
+                str = str + System.IO.Path.DirectorySeparatorChar;
             }
             return (str + reptInfo.ProjName + "_" + reptInfo.ReportFileName);
         }
@@ -174,11 +173,11 @@ namespace MelbeNor.app
             string str = reptPath.Trim();
             if (str.Length == 0)
             {
-                str = ".\\";
+                str = "." + System.IO.Path.DirectorySeparatorChar;
             }
-            else if (!str.Substring(str.Length - 1).Equals(@"\"))
+            else if (!str.Substring(str.Length - 1).Equals(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                str = str + @"\";
+                str = str + System.IO.Path.DirectorySeparatorChar;
             }
             string str2 = SOLDEVIA.Environment.EnvInfoManager.GetTemplatePath() + tempFileName;
             ProjectPathUtil.CreateFolder(str);

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SOLDEVIA;
-using SOLDEVIA.DataAccess;
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.Data;
 using SOLDEVIA.QUANOBEXException;
-using SOLDEVIA.QUANOBEXBeans;
 using SOLDEVIA.Environment;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
-using SOLDEVIA.Utility;
 
 using MelbeNor;
 using MelbeNor.constant;
@@ -178,11 +174,11 @@ namespace MelbeNor.app
             { 
                 // An empty project path falls back to the current directory, and a trailing
                 // backslash is added so that file names can be appended directly.
-                proj_Path = ".\\";
+                proj_Path = "." + System.IO.Path.DirectorySeparatorChar;
             }
-            else if (!proj_Path.Substring(proj_Path.Length - 1).Equals("\\"))
+            else if (!proj_Path.Substring(proj_Path.Length - 1).Equals(System.IO.Path.DirectorySeparatorChar.ToString()))
             { 
-                proj_Path = proj_Path + "\\"; 
+                proj_Path = proj_Path + System.IO.Path.DirectorySeparatorChar; 
             }
 
             string pathRpt = proj_Path + reptInfo.ProjName + "_" + reptInfo.ReportFileName;
@@ -195,11 +191,11 @@ namespace MelbeNor.app
             string proj_Path = reptPath.Trim();
             if (proj_Path.Length == 0)
             {
-                proj_Path = ".\\";
+                proj_Path = "." + System.IO.Path.DirectorySeparatorChar;
             }
-            else if (!proj_Path.Substring(proj_Path.Length - 1).Equals("\\"))
+            else if (!proj_Path.Substring(proj_Path.Length - 1).Equals(System.IO.Path.DirectorySeparatorChar.ToString()))
             {
-                proj_Path = proj_Path + "\\";
+                proj_Path = proj_Path + System.IO.Path.DirectorySeparatorChar;
             }
 
             string pathTemp = EnvInfoManager.GetTemplatePath() + tempFileName;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 
 using SOLDEVIA.AppLogic;
 using SOLDEVIA.MitenixLogic;
-using SOLDEVIA.Def;
 using SOLDEVIA.Dto;
 
 using MelbeNor.mitenix;

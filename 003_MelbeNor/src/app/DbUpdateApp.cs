@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using SOLDEVIA.AppLogic;
 using SOLDEVIA.Dto;
 using SOLDEVIA.Util;
-using SOLDEVIA.Win.Util;
 using MelbeNor.mitenix;
 using MelbeNor.utils;
 using System.Data;

@@ -1,7 +1,5 @@
 using MelbeNor.beans.mc;
 using MelbeNor.beans;
-using MelbeNor.db4o;
-using MelbeNor.soldevia;
 using MelbeNor.estAction.cmnProc;
 using Microsoft.Office.Interop.Excel;
 

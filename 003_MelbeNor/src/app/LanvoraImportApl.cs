@@ -358,7 +358,7 @@ namespace MelbeNor.app
                 result = ProjectPathUtil.CreateFolder(newPath);
                 if (result)
                 {
-                    prjInfo.SheetsFilePath = newPath + "\\" + excelName;
+                    prjInfo.SheetsFilePath = newPath + System.IO.Path.DirectorySeparatorChar + excelName;
                     prjInfo.UnitValue = (int)impData.UnitValue;
                     prjInfo.UnitName = impData.UnitName;
                     adj.CreateProject(prjInfo);

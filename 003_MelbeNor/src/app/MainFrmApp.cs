@@ -1,7 +1,4 @@
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.BaseLogic.beans;
-using SOLDEVIA.BaseLogic.dao;
-using SOLDEVIA.BaseLogic.hlps;
 using MelbeNor.beans;
 using MelbeNor.mitenix;
 
@@ -122,6 +119,18 @@ namespace MelbeNor.app
 
             return s;
             
+        }
+
+        /// <summary>
+        /// プロジェクト情報を取得
+        /// </summary>
+        public PjInfo GetProjectInfo(string pjName)
+        {
+            ProjProcesser pjPcsr = (ProjProcesser)CreateMitenixInstance(typeof(ProjProcesser));
+            BeginTransaction();
+            PjInfo pjInfo = pjPcsr.GetProjectInfo(pjName);
+            EndTransaction();
+            return pjInfo;
         }
 
         public MainFrmApp() { }

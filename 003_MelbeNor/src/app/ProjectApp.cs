@@ -1,5 +1,4 @@
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.BaseLogic;
 using MelbeNor.beans;
 using MelbeNor.mitenix;
 using MelbeNor.dao;

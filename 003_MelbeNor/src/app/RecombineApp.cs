@@ -1,6 +1,5 @@
 using MelbeNor.beans;
 using MelbeNor.mitenix;
-using MelbeNor.util;
 
 namespace MelbeNor.app
 {

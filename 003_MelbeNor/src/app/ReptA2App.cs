@@ -5,9 +5,7 @@ using SOLDEVIA.Dao;
 
 using SOLDEVIA.QUANOBEXException;
 using SOLDEVIA.Util;
-using SOLDEVIA.Log;
 using SOLDEVIA.Dto;
-using SOLDEVIA.BusinessLogic;
 using Microsoft.Office.Interop.Excel;
 using MelbeNor.beans;
 using MelbeNor.mitenix;

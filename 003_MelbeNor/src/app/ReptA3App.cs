@@ -4,10 +4,8 @@ using MelbeNor.beans;
 using MelbeNor.mitenix;
 using MelbeNor.constant;
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.DB;
 using Microsoft.Office.Interop.Excel;
 using MelbeNor.utils;
-using MelbeNor.forms;
 using System.Windows.Forms;
 
 namespace MelbeNor.app

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelbeNor.domain;
 using MelbeNor.constant;
 using MelbeNor.utils;
 using MelbeNor.eppxls;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SOLDEVIA;
-using SOLDEVIA.ConfigurationManager;
 using SOLDEVIA.AppLogic;
 using MelbeNor.mitenix;
 using MelbeNor.beans;

@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.Runtime.InteropServices;
 using SOLDEVIA.Util;
-using SOLDEVIA.App;
 using MelbeNor.constant;
 using MelbeNor.utils;
-using MelbeNor.db;
 using MelbeNor.mitenix;
 using MelbeNor.beans;
 using MelbeNor.eppxls;
@@ -84,7 +82,7 @@ namespace MelbeNor.app
                 reptInfo.UnitName = sUnit;
                 // The unit amount is truncated to a whole number when stored.
                 reptInfo.UnitValue = (long)dblUnitAmt;
-                Marshal.ReleaseComObject(objSht);
+                if (Marshal.IsComObject(objSht)) Marshal.ReleaseComObject(objSht);
                 objSht = null;
 
 
@@ -92,7 +90,7 @@ namespace MelbeNor.app
                 objTmpSht = _xlsApp.GetSheet(SheetConst.SIM_NAME_A4_2_WORK_CAPITAL_ANALY);
                 ResetSheetToTemplate(objTmpSht, 16, 3);
                 ResetSheetToTemplate(objTmpSht, 21, 3);
-                Marshal.ReleaseComObject(objTmpSht);
+                if (Marshal.IsComObject(objTmpSht)) Marshal.ReleaseComObject(objTmpSht);
                 objTmpSht = null;
             }
 

@@ -10,7 +10,6 @@ using MelbeNor.utils;
 
 using SOLDEVIA.AppLogic;
 using SOLDEVIA.MitenixLogic;
-using SOLDEVIA.DB.DBUtil;
 
 namespace MelbeNor.app
 {
@@ -106,11 +105,11 @@ namespace MelbeNor.app
 						// otherwise the simulation folder is created next to the current one.
 						if (destPath.Length == 0)
 						{
-								savePath = fileName + "SimResults\\" + simName + "\\";
+								savePath = fileName + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
-								savePath = fileName + simName + "\\";
+								savePath = fileName + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 
 						if (!System.IO.Directory.Exists(savePath))
@@ -181,7 +180,7 @@ namespace MelbeNor.app
 						// path becomes the existing file path itself.
 						if (destPath.Length == 0 || !destPath.Equals(simName))
 						{
-								savePath = fileName + "SimResults\\" + simName + "\\";
+								savePath = fileName + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
@@ -266,7 +265,7 @@ namespace MelbeNor.app
 										// fails on a non-empty folder, and that failure is
 										// swallowed so the database delete still commits.
 										System.IO.File.Delete(xlsPath);
-										int locSp = xlsPath.LastIndexOf("\\");
+										int locSp = xlsPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 										if (locSp >= 0)
 										{
 												string folderPath = xlsPath.Substring(0, locSp);

@@ -239,7 +239,7 @@ namespace MelbeNor.app
                 isNew = ProjectPathUtil.CreateFolder(ioFolder);
                 if (isNew)
                 {
-                    newPj.SheetsFilePath = ioFolder + "\\" + inputFileName;
+                    newPj.SheetsFilePath = ioFolder + System.IO.Path.DirectorySeparatorChar + inputFileName;
                     // UnitValue is truncated to an integer for the project.
                     newPj.UnitValue = (int)impData.UnitValue;
                     newPj.UnitName = impData.UnitName;
@@ -308,7 +308,7 @@ namespace MelbeNor.app
         }
         public string[] GetConvertModelList()
         {
-            string folder = Directory.GetCurrentDirectory() + "\\Models";
+            string folder = Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "Models";
             string[] rtn=System.IO.Directory.GetFiles(folder,"*.csv");
             return rtn;
         }

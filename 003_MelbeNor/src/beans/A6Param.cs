@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MelbeNor.Consts;
-using MelbeNor.util;
-using SOLDEVIA.Exceptions;
 
 namespace MelbeNor.beans
 {

@@ -72,6 +72,8 @@ namespace MelbeNor.beans {
 		public static readonly String TYPE_VALUE = "ValueType";
 		public static readonly String TYPE_CHECKBOX = "CheckboxType";
 		public static readonly String TYPE_COMBBOX 	= "CombboxType";
+		// 罫線なし（XlsBorderDef.Style の値）
+		public static class CellBorderStyle { public const int Nodata = 0; }
 		
 		public CellContent(int rowNo, int colNo, String val, String type){
 			this._rowNo = rowNo;

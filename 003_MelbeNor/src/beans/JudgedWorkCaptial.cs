@@ -1,6 +1,5 @@
 using System;
 using Microsoft.Office.Interop.Excel;
-using MelbeNor.util;
 
 namespace MelbeNor.beans
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using e = MelbeNor.Environment;
 using c = MelbeNor.constant.CommonConst;
 using MelbeNor.eppxls;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Windows.Forms;
 
-using MelbeNor.forms;
 
 
 namespace MelbeNor.beans {

@@ -21,7 +21,7 @@ namespace MelbeNor.beans {
 		public string FileName {
 			get {
 				// With no backslash, LastIndexOf returns -1, so the whole path is returned.
-				int n = _filePath.LastIndexOf("\\");
+				int n = _filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 				return _filePath.Substring(n + 1);
 			}
 		}

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 
-using SOLDEVIA.Beans;
-using SOLDEVIA.Mitenix;
 using SOLDEVIA.Dao;
 using SOLDEVIA.Dto;
 using SOLDEVIA.Util;

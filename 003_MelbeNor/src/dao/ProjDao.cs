@@ -4,9 +4,7 @@ using System.Data;
 using SOLDEVIA.Dao;
 using SOLDEVIA.QUANOBEXException;
 using SOLDEVIA.Util;
-using SOLDEVIA.Log;
 using SOLDEVIA.Dto;
-using SOLDEVIA.BusinessLogic;
 using MelbeNor.constant;
 
 using MelbeNor.beans;
@@ -50,7 +48,7 @@ namespace MelbeNor.dao
           // gives 2.
           pjInfo.UnitValue = (int)((double)dt.Rows[0]["VAL_UNIT"]);
           // Project root path is the IO folder joined with the input file name by a backslash.
-          pjInfo.ProjectRootPath = ProjectPathUtil.GetIoPath(pjInfo.ProjectName) + "\\"
+          pjInfo.ProjectRootPath = ProjectPathUtil.GetIoPath(pjInfo.ProjectName) + System.IO.Path.DirectorySeparatorChar
             + ProjectPathUtil.GetInputFileName(pjInfo.ProjectName);
         }
       }

@@ -82,7 +82,7 @@ namespace MelbeNor.dao {
             paramList.Add(new SqlParam("MAX_COL", shtContent.MaxColNo.ToString(), "N", true));
             paramList.Add(new SqlParam("SHT_TYPE", shtType, "S", true));
 
-            // Stays 0 when mode is NEW, which forces the insert below.
+            // Stays 0 when mode is INSERT, which forces the insert below.
             int resultInfo = 0;
             // 更新
             if (mode == CommonConst.REG_MODE.UPDATE ||
@@ -91,7 +91,7 @@ namespace MelbeNor.dao {
             }
             // 見つからない場合は新規登録
             if (resultInfo == 0 ||
-                mode == CommonConst.REG_MODE.NEW) {
+                mode == CommonConst.REG_MODE.INSERT) {
                 resultInfo = ExecuteUpdate("insert_sim_sht_info", paramList);
             }
             // -1 is returned when nothing was written; callers treat any key of 0 or less as
@@ -200,7 +200,7 @@ namespace MelbeNor.dao {
                     }
                     // 見つからない場合は新規登録
                     if (resultInfo == 0 ||
-                        mode == CommonConst.REG_MODE.NEW) {
+                        mode == CommonConst.REG_MODE.INSERT) {
                         resultInfo = ExecuteUpdate("insert_sim_sht_cell", paramList);
                     }
                 } catch (Exception) {

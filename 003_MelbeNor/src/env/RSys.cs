@@ -2,7 +2,6 @@ using System;
 using RDotNet;
 using System.IO;
 
-using SOLDEVIA.env;
 using Microsoft.Win32;
 
 using System.Windows.Forms;

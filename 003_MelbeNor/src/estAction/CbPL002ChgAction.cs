@@ -2,8 +2,6 @@ using System;
 using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.util;
-using SOLDEVIA.Exceptions;
 
 namespace MelbeNor.estAction
 {

@@ -1,7 +1,5 @@
 using MelbeNor.beans;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.util;
-using SOLDEVIA.Exceptions;
 
 namespace MelbeNor.estAction
 {

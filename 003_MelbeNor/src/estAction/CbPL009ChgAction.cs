@@ -1,7 +1,6 @@
 using MelbeNor.estAction.cmnProc;
 using MelbeNor.guiComp;
 using MelbeNor.beans;
-using MelbeNor.soldevia;
 
 namespace MelbeNor.estAction
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using MelbeNor.guiComp;
 using MelbeNor.beans;
 using MelbeNor.constant;
-using MelbeNor.util;
 using Microsoft.Office.Interop.Excel;
 using MelbeNor.estAction.cmnProc;
 

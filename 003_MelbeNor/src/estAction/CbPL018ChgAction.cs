@@ -1,8 +1,6 @@
 using System;
 using MelbeNor.beans;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.util;
-using SOLDEVIA.Exceptions;
 
 namespace MelbeNor.estAction
 {

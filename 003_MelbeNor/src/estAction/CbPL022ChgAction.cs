@@ -1,6 +1,4 @@
 using System;
-using BasicPrivate.exceptions;
-using BasicPrivate;
 using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.exceptions;

@@ -1,5 +1,3 @@
-using BasicPrivate.exceptions;
-using BasicPrivate;
 using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.exceptions;

@@ -6,8 +6,6 @@ using MelbeNor.beans;
 using MelbeNor.estAction.cmnProc;
 using MelbeNor.estAction.beans;
 using System.Windows.Forms;
-using MelbeNor.util;
-using MelbeNor.define;
 using MelbeNor.constant;
 
 namespace MelbeNor.estAction
@@ -35,7 +33,7 @@ namespace MelbeNor.estAction
             double deno = sht.Cells[102, 8].Value + sht.Cells[103, 8].Value + sht.Cells[107, 8].Value; 
 
             //sheetと、セルによる利用率算出
-            gni.SetCurrentRate(gni, sht.Cells[57, 8].Value.ToString(), deno.ToString());
+            gni.SetCurrentRate(sht.Cells[57, 8].Value.ToString(), deno.ToString());
             gni.currentDeno = deno.ToString();
             gni.CurrentNume = (sht.Cells[57, 8].Value).ToString();
 

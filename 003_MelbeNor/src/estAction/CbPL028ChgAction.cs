@@ -1,4 +1,3 @@
-using BasicPrivate.exceptions;
 using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.exceptions;

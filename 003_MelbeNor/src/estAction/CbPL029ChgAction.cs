@@ -2,7 +2,6 @@ using MelbeNor.beans;
 using MelbeNor.guiComp;
 using SOLDEVIA;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.func;
 
 
 namespace MelbeNor.estAction

@@ -3,7 +3,6 @@ using MelbeNor.beans;
 using MelbeNor.guiComp;
 using SOLDEVIA;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.func;
 
 
 namespace MelbeNor.estAction

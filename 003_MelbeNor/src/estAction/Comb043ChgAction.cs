@@ -2,7 +2,6 @@ using MelbeNor.beans;
 using MelbeNor.guiComp;
 using MelbeNor.utils;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.estAction.changeActions;
 
 namespace MelbeNor.estAction
 {

@@ -2,9 +2,7 @@ using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.constant;
 using MelbeNor.estAction.cmnProc;
-using MelbeNor.func;
 using MelbeNor.guiComp;
-using MelbeNor.guiInput;
 using SOLDEVIA;
 
 namespace MelbeNor.estAction

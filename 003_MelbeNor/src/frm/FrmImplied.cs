@@ -21,7 +21,7 @@ namespace MelbeNor.frm
             this.InitializeComponent();
 
             // If there is no backslash, pos is -1 and the whole path is used as the file name.
-            int pos = orgXlsPath.LastIndexOf("\\");
+            int pos = orgXlsPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             String fileName = orgXlsPath.Substring(pos + 1);
 
             //一時ファイルパスの取得

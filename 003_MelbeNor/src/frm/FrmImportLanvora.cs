@@ -5,10 +5,7 @@ using System.Windows.Forms;
 
 // 追加
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.UtilClass;
-using SOLDEVIA.Const;
 using System.IO;
-using SOLDEVIA.Dao.SQLOperator;
 using MelbeNor.app;
 
 namespace MelbeNor.frm
@@ -109,19 +106,19 @@ namespace MelbeNor.frm
                 // The Models folder is resolved from the process's current working directory, not
                 // the executable's folder, so the mapping sheets are found only when the working
                 // directory holds Models.
-                string path = System.IO.Directory.GetCurrentDirectory() + @"\Models";
+                string path = System.IO.Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "Models";
                 string mapPath = @"";
                 string importType = @"";
                 // _rdbSingle starts checked and the two buttons share a group box, so one branch
                 // normally runs; otherwise both values stay empty strings.
                 if(this._rdbSingle.Checked)
                 { 
-                    mapPath = path + @"\AIGマッピングシート(CIQ_Auto).csv";
+                    mapPath = path + System.IO.Path.DirectorySeparatorChar + "AIGマッピングシート(CIQ_Auto).csv";
                     importType = LanvoraImportApl.TSR_DATA_TYPE_CIQ_AUTO;
                 }
                 else if(this._rdbUnion.Checked)
                 {
-                    mapPath = path + @"\AIGマッピングシート(Manual).csv";
+                    mapPath = path + System.IO.Path.DirectorySeparatorChar + "AIGマッピングシート(Manual).csv";
                     importType = LanvoraImportApl.TSR_DATA_TYPE_MANUAL;
                 }
 

@@ -4,7 +4,6 @@ using System;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using SOLDEVIA.AppLogic;
-using DBCtrl;
 using MelbeNor.app;
 
 #endregion

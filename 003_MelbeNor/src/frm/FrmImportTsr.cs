@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Collections.Generic;
 using SOLDEVIA.AppLogic;
-using DBCtrl;
 using MelbeNor.app;
 
 #endregion
@@ -114,7 +113,7 @@ namespace MelbeNor.frm
                 // 開いたフォーム上でのマウスカーソルを砂時計にする
                 Cursor.Current = Cursors.WaitCursor;
                 // Mapping sheets are looked up under Models in the current working directory.
-                string bfilePath = Directory.GetCurrentDirectory() + @"\Models";
+                string bfilePath = Directory.GetCurrentDirectory() + System.IO.Path.DirectorySeparatorChar + "Models";
                 string mappingPath="";
                 string dataType="";
                 //企業情報取込みの場合
@@ -137,12 +136,12 @@ namespace MelbeNor.frm
                 }
                 //単体データ取込みの場合（取り込みＣＳＶファイル名指定）
                 else if (_rdbSingle.Checked == true){
-                    mappingPath = (bfilePath + @"\TSRマッピングシート（単体）.csv");
+                    mappingPath = (bfilePath + System.IO.Path.DirectorySeparatorChar + "TSRマッピングシート（単体）.csv");
                     dataType = TsrImportApl.TSR_DATA_TYPE_SINGLE;
                 }
                 //連結データ取込みの場合（取り込みＣＳＶファイル名指定）
                 else if (_rdbUnion.Checked == true){
-                    mappingPath = (bfilePath + @"\TSRマッピングシート（連結）.csv");
+                    mappingPath = (bfilePath + System.IO.Path.DirectorySeparatorChar + "TSRマッピングシート（連結）.csv");
                     dataType = TsrImportApl.TSR_DATA_TYPE_UNION;
                 }
 

@@ -153,7 +153,7 @@ namespace MelbeNor.frm
             
             // A path with no directory part (idx -1) or only a leading backslash (idx 0) is taken
             // as relative to the current directory.
-            int idx = path.LastIndexOf("\\");
+            int idx = path.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             if (idx > 0)
             {
                 _pjPath = path.Substring(0, idx);
@@ -162,7 +162,7 @@ namespace MelbeNor.frm
             else
             {
                 _pjPath = System.IO.Directory.GetCurrentDirectory();
-                _xlsApp = new ExcelApp(_pjPath + "\\" + path, false);
+                _xlsApp = new ExcelApp(_pjPath + System.IO.Path.DirectorySeparatorChar + path, false);
             }
 
             MainFrmApp cApp = (MainFrmApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.MainFrmApp");
@@ -200,7 +200,7 @@ namespace MelbeNor.frm
                 try
                 {
                     string folderPath = _xlsApp.GetInputFilePath();
-                    int idx = folderPath.LastIndexOf("\\");
+                    int idx = folderPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     folderPath = folderPath.Substring(0, idx);
                     // The input folder may not exist yet, and SaveAs fails on a missing folder.
                     ProjectPathUtil.CreateFolder(folderPath);
@@ -1276,11 +1276,11 @@ namespace MelbeNor.frm
                 MsgUtil.ShowMessage(CommonConst.ERR_029, "エラー", null);
                 return;
             }
-            int idx = srcPath.LastIndexOf("\\");
+            int idx = srcPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             string fileName = srcPath.Substring(idx + 1);
             string tempPath = System.IO.Path.GetTempPath();
 
-            string cpyPath = tempPath + "\\" + fileName;
+            string cpyPath = tempPath + System.IO.Path.DirectorySeparatorChar + fileName;
 
             // Opening a temp copy leaves the project's report file unlocked and untouched by edits
             // made in Excel. File.Copy does not overwrite, so an earlier copy is deleted first.
@@ -1296,7 +1296,7 @@ namespace MelbeNor.frm
             String retPath;
             // Name is the project folder, then the project name, "_", and the report constant. For
             // example, project "P1" and constant "R.xls" give "<folder>\P1_R.xls".
-            retPath = _pjPath + @"\" + _pjName + "_" + reptName;
+            retPath = _pjPath + System.IO.Path.DirectorySeparatorChar + _pjName + "_" + reptName;
             return retPath;
         }
 

@@ -442,7 +442,7 @@ namespace MelbeNor.frm
             // replaces the previous one, which is why the user is asked to save under another
             // name.
             string strTempPath = System.IO.Path.GetTempPath();
-            string strPath = strTempPath + "\\" + strExFileName;
+            string strPath = strTempPath + System.IO.Path.DirectorySeparatorChar + strExFileName;
 
             //同名ファイルは削除しておく
             File.Delete(strPath);

@@ -167,7 +167,7 @@ namespace MelbeNor.frm
                     // Keeps only the file name after the last backslash; with no backslash, pos is
                     // -1 and the whole value is kept. For a value ending in "\old\r.xls", the new
                     // value is the new result folder path followed by "r.xls".
-                    int pos = filePath.LastIndexOf("\\");
+                    int pos = filePath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                     String fileNmOnly = filePath.Substring(pos + 1);
 
                     filePath = ProjectPathUtil.GetSimResultFolderPath (_projName,_txtSimName.Text.Trim());

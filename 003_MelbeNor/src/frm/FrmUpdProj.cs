@@ -3,8 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using MelbeNor.app;
 using MelbeNor.beans;
-using SOLDEVIA.Converter;
-using SOLDEVIA.Validator;
 namespace MelbeNor.frm {
     public partial class FrmUpdProj : Form {
         public FrmUpdProj(String projName, String unitName) {

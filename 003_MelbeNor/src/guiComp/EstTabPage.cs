@@ -11,7 +11,6 @@ using MelbeNor;
 using MelbeNor.beans;
 using MelbeNor.constant;
 using MelbeNor.utils;
-using MelbeNor.exception;
 
 using MelbeNor.frm;
 
@@ -791,7 +790,7 @@ namespace MelbeNor.guiComp {
             if (_gd == null) {
                 // SetSheetInfo adds columns and rows without clearing the grid, so calling it
                 // twice on one page doubles the grid.
-                throw new UtilException();
+                throw new UtilException("", null, null, "SetSheetInfo", null);
             }
             _shtContents = shtContent;
             int maxRow = shtContent.MaxRowNo;

@@ -9,7 +9,6 @@ using MelbeNor.beans;
 using MelbeNor.constant;
 using MelbeNor.frm;
 using MelbeNor.utils;
-using MelbeNor.view.dialog;
 
 namespace MelbeNor.helper
 {

@@ -107,7 +107,7 @@ namespace MelbeNor.helper
                                 _wb.Application.Quit();
                                 // This releases the COM reference to Excel after Quit, so the
                                 // process is not kept alive by this object.
-                                System.Runtime.InteropServices.Marshal.ReleaseComObject(_wb.Application);
+                                if (System.Runtime.InteropServices.Marshal.IsComObject(_wb.Application)) System.Runtime.InteropServices.Marshal.ReleaseComObject(_wb.Application);
                                 // After this point SetItem returns false because the workbook is
                                 // gone.
                                 _wb = null;

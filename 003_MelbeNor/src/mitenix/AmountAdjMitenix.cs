@@ -5,11 +5,6 @@ using System.Windows.Forms;
 
 using SOLDEVIA.MitenixLogic.Logic;
 using SOLDEVIA.Dto;
-using SOLDEVIA.Values;
-using SOLDEVIA.UtilClass;
-using SOLDEVIA.UtilClass.Res;
-using SOLDEVIA.Logger;
-using SOLDEVIA.Logger.LogBean;
 
 using MelbeNor.beans;
 using MelbeNor.dao;

@@ -1,5 +1,4 @@
 using SOLDEVIA.MitenixLogic.Logic;
-using SOLDEVIA.BaseLogic;
 using SOLDEVIA.Dto;
 using System;
 using System.Collections.Generic;

@@ -9,7 +9,6 @@ using MelbeNor;
 using MelbeNor.dao;
 using MelbeNor.beans;
 using System.Windows.Forms;
-using SOLDEVIA.BaseDao;
 using System.Collections.Generic;
 using DataTable = System.Data.DataTable;
 

@@ -1,12 +1,10 @@
 using System.Windows.Forms;
 
-using MelbeNor.dto;
 using MelbeNor.dao;
 using MelbeNor.constant;
 using MelbeNor.beans;
 using SOLDEVIA.Util;
 using SOLDEVIA.Dto;
-using SOLDEVIA.Exception;
 using SOLDEVIA.Dao;
 
 namespace MelbeNor.mitenix

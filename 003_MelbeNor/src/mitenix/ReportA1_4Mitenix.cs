@@ -1,11 +1,9 @@
 using System.Windows.Forms;
 
 using MelbeNor.guiComp;
-using MelbeNor.DB.dao;
 
 using MelbeNor.beans;
 using MelbeNor.estAction.cmnProc;
-using ZipCalc;
 using MelbeNor.frm;
 
 namespace MelbeNor.mitenix

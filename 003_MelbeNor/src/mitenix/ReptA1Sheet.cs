@@ -7,7 +7,6 @@ using System.Windows.Forms;
 
 using MelbeNor;
 using MelbeNor.mitenix;
-using MelbeNor.comn;
 using MelbeNor.beans;
 
 namespace MelbeNor.mitenix

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using SOLDEVIA.Dto;
 using MelbeNor.dao;
 using System.Data;
-using MelbeNor.exception;
 using MelbeNor.beans;
 
 namespace MelbeNor.mitenix

@@ -4,7 +4,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using MelbeNor.beans;
 using System.Windows.Forms;
 using MelbeNor.constant;
-using MelbeNor.common.utils;
 
 namespace MelbeNor.mitenix
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Excel = Microsoft.Office.Interop.Excel;
 using MelbeNor.beans;
 using MelbeNor.constant;
-using MelbeNor.common.utils;
 
 namespace MelbeNor.mitenix
 {

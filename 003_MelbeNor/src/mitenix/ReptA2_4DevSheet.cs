@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.Excel;
 using MelbeNor.beans;
 using MelbeNor.constant;
-using MelbeNor.biz;
 
 namespace MelbeNor.mitenix
 {

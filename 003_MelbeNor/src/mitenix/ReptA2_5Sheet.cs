@@ -1,7 +1,6 @@
 using System;
 using Microsoft.Office.Interop.Excel;
 using MelbeNor.constant;
-using MelbeNor.exception;
 using MelbeNor.beans;
 
 namespace MelbeNor.mitenix

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using MelbeNor.beans;
 using MelbeNor.constant;
 using System.Data.SqlClient;
-using MelbeNor.common.utils;
 
 namespace MelbeNor.mitenix
 {

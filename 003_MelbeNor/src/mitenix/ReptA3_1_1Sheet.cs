@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
 
-using SOLDEVIA.Beans;
-using SOLDEVIA.Mitenix;
 using SOLDEVIA.Dao;
 using SOLDEVIA.Dto;
 using SOLDEVIA.Util;

@@ -2,9 +2,7 @@ namespace MelbeNor.mitenix {
     using System.Collections.Generic;
     using MelbeNor.beans;
     using Microsoft.Office.Interop.Excel;
-    using MelbeNor.util;
     using MelbeNor.dao;
-    using MelbeNor.db;
 
     public class ReptA3_2_2Sheet : ReportWorksheet
 

@@ -3,12 +3,10 @@ using System.Data;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-using MelbeNor.dto;
 using MelbeNor.dao;
 using MelbeNor.constant;
 using SOLDEVIA.Util;
 using SOLDEVIA.Dto;
-using SOLDEVIA.Exception;
 using SOLDEVIA.Dao;
 
 using MelbeNor.mitenix;

@@ -5,7 +5,6 @@ using System.Reflection;
 
 using MelbeNor.mitenix;
 using MelbeNor.beans;
-using MelbeNor.comp;
 using MelbeNor.constant;
 
 namespace MelbeNor.mitenix

@@ -96,8 +96,8 @@ namespace MelbeNor.mitenix
             InitSheetAnalysisItemInfo();
 
             // 貸借対照表
-            InitSheetWithInsCol(5, 46, startCol, startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, isInsCol: true);
-            InitSheetWithInsCol(49, 69, startCol, startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, isInsCol: true);
+            InitSheetWithInsCol(5, 46, startCol, startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, isInsBefore: true);
+            InitSheetWithInsCol(49, 69, startCol, startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, isInsBefore: true);
 
             PrinttUnitInfo();
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
 using Excel = Microsoft.Office.Interop.Excel;
 using MelbeNor.dao;
-using MelbeNor.comm;
 using MelbeNor.beans;
 using MelbeNor.constant;
 

@@ -3,22 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using MelbeNor.beans;
-using MelbeNor.common;
 using MelbeNor.constant;
-using L = common.LogHandler;
-using static common.CommonUtil;
-using static common.util.FormatUtil;
-using static common.cate.NumUtil;
-using static common.cate.StrUtil;
-using static common.cate.ArrayUtil;
-using static common.util.PredicateUtil;
-using static common.util.DbUtil;
-using static common.util.FileUtil;
 
 using Microsoft.Office.Interop.Excel;
-using XlWrapper = common.util.XlWrapper;
-using XlWrapperErrorCode = common.util.XlWrapper.XlWrapperErrorCode;
-using MelbeNor.biz;
 
 
 namespace MelbeNor.mitenix

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using MelbeNor.mitenix;
 using MelbeNor.constant;
 using MelbeNor.dao;
-using MelbeNor.technical;
-using MelbeNor.common;
 
 namespace MelbeNor.mitenix
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using c = MelbeNor.constant.CommonConst;
-using e = MelbeNor.Environment;
 using MelbeNor.beans;
 
 namespace MelbeNor.mitenix {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
-using MelbeNor.setting;
 using c = MelbeNor.constant.CommonConst;
 using MelbeNor.beans;
 using MelbeNor.eppxls;

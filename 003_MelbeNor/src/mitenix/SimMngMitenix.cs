@@ -356,7 +356,7 @@ namespace MelbeNor.mitenix
         {
             // The part after the last backslash is the file name. For example,
             // "C:\p\SimResults\s1\r.xls" gives fileName "r.xls" and fld "C:\p\SimResults\s1".
-            int pix = xlsPath.LastIndexOf("\\");
+            int pix = xlsPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
             string fld = xlsPath.Substring(0, pix);
             fileName = xlsPath.Substring(pix + 1);
 
@@ -366,7 +366,7 @@ namespace MelbeNor.mitenix
             // "C:\p\SimResults\".
             if (pix > 0)
             {
-                pix = fld.LastIndexOf("\\");
+                pix = fld.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 simName = fld.Substring(pix + 1);
                 basePath = fld.Substring(0, pix + 1);
             }
@@ -375,7 +375,7 @@ namespace MelbeNor.mitenix
                 simName = "";
                 // Without SimResults in the path, simName is empty and basePath is the whole
                 // folder plus a trailing backslash.
-                basePath = fld + "\\";
+                basePath = fld + System.IO.Path.DirectorySeparatorChar;
             }
         }
 

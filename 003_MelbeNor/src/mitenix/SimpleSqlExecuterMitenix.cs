@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using SOLDEVIA.MitenixLogic.Logic;
 using SOLDEVIA.Dto;
-using SOLDEVIA.DaoLogic.ExceptionType;
 using MelbeNor.dao;
 
 namespace MelbeNor.mitenix

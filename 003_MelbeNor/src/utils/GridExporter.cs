@@ -16,7 +16,7 @@ namespace MelbeNor.utils {
 		/// <param name="gd">データグリッド</param>
 		public static void Export(DataGridView gd) {
 			// エクセルのこのバージョンのオブジェクトを得る
-			Excel.Application app = (Excel.Application)Activator.CreateInstance( Type.GetTypeFromCLSID( new Guid("00024500-0000-0000-C000-000000000046") ) );
+			Excel.Application app = new Excel.Application();
 
 			//表示
 			app.Visible = true;

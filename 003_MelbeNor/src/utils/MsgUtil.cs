@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 
-using SOLDEVIA.Def;
 
 namespace MelbeNor.utils {
 	class MsgUtil {
@@ -8,7 +7,7 @@ namespace MelbeNor.utils {
 		/// Placeholders look like {%0}, {%1}; each is replaced by the param at that index. Example:
 		/// "Item {%0}" with ["A"] becomes "Item A".
 		/// </summary>
-		public static void ShowMessage(string msg, string title, string[] param = null) {
+		public static void ShowMessage(string msg, string title, params string[] param) {
 			string allMesage = msg;
 			if( param != null ) {
 				for( int i = 0; i < param.Length; i++ ) {

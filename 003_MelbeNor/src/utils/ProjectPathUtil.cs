@@ -25,7 +25,7 @@ namespace MelbeNor.utils
 			}else{
 				path += CommonConst.FOLDER_DEV;
 			}
-			path = path + "\\" + pjName;
+			path = path + System.IO.Path.DirectorySeparatorChar + pjName;
 			
 			return path;
 		}
@@ -50,7 +50,7 @@ namespace MelbeNor.utils
 		{
 			string path = ProjectPathUtil.GetIoPath(pjName);
 			
-			string ouputMdlPath= path + "\\SimResults\\" + simName + "\\";
+			string ouputMdlPath= path + System.IO.Path.DirectorySeparatorChar + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 			
 			return ouputMdlPath;
 		}

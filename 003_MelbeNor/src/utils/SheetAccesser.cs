@@ -144,8 +144,8 @@ namespace MelbeNor.utils
 
             // Only the range and sheet references obtained here are released; the application
             // object stays with the caller.
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsRange);
-            System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsSht);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(xlsRange)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsRange);
+            if (System.Runtime.InteropServices.Marshal.IsComObject(xlsSht)) System.Runtime.InteropServices.Marshal.ReleaseComObject(xlsSht);
             return paramSet;
         }
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.Mitenix;
 using MelbeNor.mitenix;
 using Microsoft.Office.Interop;
 using Microsoft.Office.Interop.Excel;
@@ -34,7 +33,7 @@ namespace MelbeNor.app.mc
         /// <returns></returns>
         public List<TornadoElement> CreateTornadoElements(string xlsPath, EvalItems evalItems, int sampleDataCnt, A6ParamSet a6ParamSet, int outItemIdx)
         {
-            int i = xlsPath.LastIndexOf( "\\" );
+            int i = xlsPath.LastIndexOf( System.IO.Path.DirectorySeparatorChar );
             string fileName = xlsPath.Substring(i+1);
             // The temp copy keeps the workbook's file name, so two runs on workbooks with the same
             // name share one temp path.

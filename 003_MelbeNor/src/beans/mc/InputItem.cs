@@ -1,5 +1,4 @@
 using System;
-using MelbeNor.prob;
 using MelbeNor.utils;
 
 namespace MelbeNor.beans.mc

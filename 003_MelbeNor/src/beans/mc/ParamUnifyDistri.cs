@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using MelbeNor.constant;
-using SOLDEVIA.math;
 
 namespace MelbeNor.beans.mc
 {

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using MelbeNor.constant;
 using MelbeNor.beans;
-using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
-using MelbeNor.logic;
 
 namespace MelbeNor.estAction.checkBoxActions
 {

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using MelbeNor.beans;
-using MelbeNor.guiInput;
 using SOLDEVIA;
 using MelbeNor.estAction.cmnProc;
 using MelbeNor.constant;

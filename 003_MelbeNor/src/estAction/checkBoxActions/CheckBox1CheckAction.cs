@@ -2,7 +2,6 @@ using MelbeNor.estAction.checkBoxActions;
 using MelbeNor.estAction.cmnProc;
 using MelbeNor.guiComp;
 using MelbeNor.beans;
-using MelbeNor.soldevia;
 
 namespace MelbeNor.estAction.checkBoxActions
 {

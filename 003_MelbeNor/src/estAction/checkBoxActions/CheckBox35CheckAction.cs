@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using MelbeNor.beans;
-using MelbeNor.dto;
-using SOLDEVIA.Exceptions;
 
 namespace MelbeNor.estAction.checkBoxActions
 {

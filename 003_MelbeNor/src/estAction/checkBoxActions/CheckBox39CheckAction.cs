@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using Microsoft.Office.Interop.Excel;
-using SOLDEVIA.UtilClass;
-using MelbeNor.estAction.dispAction;
 using MelbeNor.constant;
 using MelbeNor.beans;
 

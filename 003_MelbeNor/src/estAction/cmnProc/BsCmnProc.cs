@@ -3,7 +3,6 @@ using MelbeNor.beans;
 using MelbeNor.estAction.beans;
 using MelbeNor.constant;
 using Microsoft.Office.Interop.Excel;
-using MelbeNor.util;
 
 namespace MelbeNor.estAction.cmnProc
 {

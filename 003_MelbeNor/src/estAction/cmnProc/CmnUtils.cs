@@ -150,6 +150,36 @@ namespace MelbeNor.estAction.cmnProc {
         }
 
         /// <summary>
+        /// パラメタのチェックボックスを設定する（1:使用可能 0:使用不可）
+        /// 同一スケジュールのチェックボックスは同じ状態に、同一A6Noの他スケジュールは使用不可にし、使用可能にしたもののアクションを実行する
+        /// </summary>
+        private void SetCheckboxStatus(string cbName, int status) {
+            List<String> sameStatCb = new List<String>();
+            List<String> excludeStatCb = new List<String>();
+            FindRelatedCheckBox(cbName, sameStatCb, excludeStatCb);
+            Dictionary<String, int> statMap = new Dictionary<String, int>();
+            excludeStatCb.ForEach(name => statMap[name] = 0);
+            sameStatCb.ForEach(name => statMap[name] = status);
+            statMap.Remove("");
+
+            // シート上のチェックボックス（パラメータ一覧 (原データ)）に反映
+            Worksheet sht = _xlsApp.GetSheet("6-A3 パラメータ一覧 (原データ)");
+            for (int i = 1; i <= sht.Shapes.Count; i++) {
+                dynamic objCtl = sht.Shapes.Item(i).OLEFormat.Object;
+                if (objCtl is OLEObject && statMap.ContainsKey(objCtl.Name)) {
+                    ((Microsoft.Vbe.Interop.Forms.CheckBox)objCtl.Object).Value = (statMap[objCtl.Name] == 1);
+                }
+            }
+            foreach (var stat in statMap) {
+                A6Param param = _a6ParamSet.GetParamByCheckBoxName(stat.Key);
+                param.CheckStatus = stat.Value;
+                if (stat.Value == 1) {
+                    ExecuteCheckBoxAction(param);
+                }
+            }
+        }
+
+        /// <summary>
         /// チェックボックスのアクションを実行する
         /// </summary>
         private void ExecuteCheckBoxAction(A6Param param) {

@@ -14,6 +14,11 @@ namespace MelbeNor.estAction.cmnProc
             return db;
         }
 
+        public static double CDbl(double dDbl)
+        {
+            return dDbl;
+        }
+
         public static double GetValFromTxt(string sVal)
         {
             string tmp = sVal;

@@ -7,7 +7,6 @@ using MelbeNor.estAction.beans;
 using MelbeNor.constant;
 using MelbeNor.estAction;
 using MelbeNor.estAction.frm;
-using MelbeNor.estAction.ctrl;
 
 namespace MelbeNor.estAction.cmnProc
 {

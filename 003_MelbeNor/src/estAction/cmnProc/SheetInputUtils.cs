@@ -31,6 +31,24 @@ namespace MelbeNor.estAction.cmnProc
             }
         }
 
+        /// <summary>
+        /// シート上のコンボボックス（名称cmbId）の選択位置をcmbNoにする
+        /// </summary>
+        public void SetComboboxSelecting(string cmbId, string cmbNo, ExcelApp xlsApp)
+        {
+            foreach (Microsoft.Office.Interop.Excel.Worksheet sht in xlsApp.GetActiveBook().Worksheets)
+            {
+                for (int i = 1; i <= sht.Shapes.Count; i++)
+                {
+                    dynamic objCtl = sht.Shapes.Item(i).OLEFormat.Object;
+                    if (objCtl is Microsoft.Office.Interop.Excel.OLEObject && cmbId.Equals(objCtl.Name))
+                    {
+                        ((Microsoft.Vbe.Interop.Forms.ComboBox)objCtl.Object).ListIndex = int.Parse(cmbNo);
+                    }
+                }
+            }
+        }
+
         public void SetComboboxSelecting(List<string> cmbIdList, List<string> cmdNoList,  ExcelApp xlsApp) 
         {
             // The lists are paired by index; cmbIdList must have at least as many entries as

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Windows.Forms;
 
 using MelbeNor.constant;
-using MelbeNor.extension;
 using System.Windows.Forms.DataVisualization.Charting;
 using MelbeNor.beans.mc;
 

@@ -12,7 +12,6 @@ using MelbeNor.helper.mc;
 using MelbeNor.utils;
 using SOLDEVIA.AppLogic;
 using SOLDEVIA.Util;
-using MelbeNor.frm.common;
 
 namespace MelbeNor.frm.mc
 {

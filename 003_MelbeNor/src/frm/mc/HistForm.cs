@@ -5,13 +5,10 @@ using System.Collections;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Drawing;
 
-using LSBPFRULE;
 
-using MelbeNor.util;
 using MelbeNor.utils;
 using MelbeNor.beans;
 using MelbeNor.beans.mc;
-using MelbeNor.frm.Common;
 
 
 

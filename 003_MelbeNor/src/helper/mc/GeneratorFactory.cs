@@ -2,8 +2,6 @@ using System;
 using MelbeNor.constant;
 using MelbeNor.beans.mc;
 
-using SOLDEVIA.Exception;
-using SOLDEVIA.Message;
 using SOLDEVIA.Util;
 
 namespace MelbeNor.helper.mc

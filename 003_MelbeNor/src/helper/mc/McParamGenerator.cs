@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SOLDEVIA.AppLogic;
-using SOLDEVIA.StaticDataManager;
 using Microsoft.Office.Interop.Excel;
 using RDotNet;
 using SOLDEVIA.Util;
@@ -10,9 +9,6 @@ using MelbeNor.beans;
 using MelbeNor.beans.mc;
 using MelbeNor.constant;
 using MelbeNor.env;
-using MelbeNor.persistence;
-using MelbeNor.persistence.db;
-using MelbeNor.util;
 
 namespace MelbeNor.helper.mc
 {

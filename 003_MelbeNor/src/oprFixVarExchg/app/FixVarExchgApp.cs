@@ -1,11 +1,8 @@
 using MelbeNor.app;
 using MelbeNor.beans;
 using MelbeNor.dao;
-using MelbeNor.dto;
 using MelbeNor.mitenix;
-using MelbeNor.util;
 using MelbeNor.constant;
-using MelbeNor.exception;
 using SOLDEVIA.Dto;
 using SOLDEVIA.Dao;
 using MelbeNor.oprFixVarExchg.mitenix;

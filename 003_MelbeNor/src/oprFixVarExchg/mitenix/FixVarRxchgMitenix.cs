@@ -3,7 +3,6 @@ using System.Data;
 
 using SOLDEVIA.MitenixLogic;
 using SOLDEVIA.MitenixLogic.Logic;
-using SOLDEVIA.Def;
 using SOLDEVIA.Dto;
 
 using MelbeNor.beans;

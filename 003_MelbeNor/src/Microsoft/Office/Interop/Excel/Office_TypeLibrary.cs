@@ -8,10 +8,8 @@ namespace Microsoft.Office.Interop.Excel
     #region 列挙型
 
     /// <summary>
-    /// Local copies of Excel enums carry TypeIdentifier so they unify with the interop assembly
-    /// types by GUID and name; values must match Excel's exactly or Excel misreads them.
+    /// Local copies of Excel enums; values must match Excel's exactly or Excel misreads them.
     /// </summary>
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlLineStyle")]
     public enum XlLineStyle
     {
         xlContinuous = 1,
@@ -31,7 +29,6 @@ namespace Microsoft.Office.Interop.Excel
     /// <summary>
     /// Excel reuses -4142 here for "no operation", the same constant as xlLineStyleNone.
     /// </summary>
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlPasteSpecialOperation")]
     public enum XlPasteSpecialOperation
     {
         xlPasteSpecialOperationAdd = 2,
@@ -41,7 +38,6 @@ namespace Microsoft.Office.Interop.Excel
         xlPasteSpecialOperationSubtract = 3,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlPasteType")]
     public enum XlPasteType
     {
         /// <summary>
@@ -62,7 +58,6 @@ namespace Microsoft.Office.Interop.Excel
         xlPasteValuesAndNumberFormats = 12,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlReferenceStyle")]
     public enum XlReferenceStyle
     {
         xlA1 = 1,
@@ -72,7 +67,6 @@ namespace Microsoft.Office.Interop.Excel
         xlR1C1 = -4150,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlSaveAsAccessMode")]
     public enum XlSaveAsAccessMode
     {
         xlExclusive = 3,
@@ -80,7 +74,6 @@ namespace Microsoft.Office.Interop.Excel
         xlShared = 2,
     }
 
-    [TypeIdentifier("00020813-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Excel.XlSheetVisibility")]
     public enum XlSheetVisibility
     {
         /// <summary>
@@ -98,7 +91,7 @@ namespace Microsoft.Office.Interop.Excel
     /// Embedded COM interface: the GUID and every DispId must match Excel, because calls are
     /// dispatched by those ids, not by member names or order.
     /// </summary>
-    [ComImport, TypeIdentifier, Guid("000208D5-0000-0000-C000-000000000046"), DefaultMember("_Default")]
+    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), DefaultMember("_Default")]
     public interface _Application
     {
         Range ActiveCell { [DispId(305)] [return: MarshalAs(UnmanagedType.Interface)] get; }
@@ -132,7 +125,7 @@ namespace Microsoft.Office.Interop.Excel
     /// DispIds here are fixed by Excel; adding a member needs its real DispId from the type
     /// library.
     /// </summary>
-    [ComImport, TypeIdentifier, Guid("000208D8-0000-0000-C000-000000000046")]
+    [ComImport, Guid("000208D8-0000-0000-C000-000000000046")]
     public interface _Worksheet
     {
         Application Application { [DispId(148)] [return: MarshalAs(UnmanagedType.Interface)] get; }
@@ -152,11 +145,11 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(1060)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         [LCIDConversion(1)]
-        object ChartObjects([In, Optional, MarshalAs(UnmanagedType.Struct)] object Index);
+        dynamic ChartObjects([In, Optional, MarshalAs(UnmanagedType.Struct)] object Index);
         [DispId(824)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
         [LCIDConversion(1)]
-        object CheckBoxes([In, Optional, MarshalAs(UnmanagedType.Struct)] object Index);
+        dynamic CheckBoxes([In, Optional, MarshalAs(UnmanagedType.Struct)] object Index);
         Range Columns { [DispId(241)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         [DispId(799)]
         [return: MarshalAs(UnmanagedType.IDispatch)]
@@ -165,11 +158,10 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(211), LCIDConversion(2)]
         void Paste([In, Optional, MarshalAs(UnmanagedType.Struct)] object Destination, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Link);
         /// <summary>
-        /// Indexer maps to Excel's Range property, so sheet[cell1, cell2] selects a block from
-        /// cell1 to cell2.
+        /// Excel's Range property: sheet.Range[cell1, cell2] selects a block from cell1 to
+        /// cell2.
         /// </summary>
-        [IndexerName("Range")]
-        Range this[[In, MarshalAs(UnmanagedType.Struct)] object Cell1, [In, Optional, MarshalAs(UnmanagedType.Struct)] object Cell2] { [DispId(197)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        Range Range { [DispId(197)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         Range Rows { [DispId(258)] [return: MarshalAs(UnmanagedType.Interface)] get; }
         /// <summary>
         /// UsedRange can start beyond A1 when leading rows or columns are empty, so its addresses
@@ -180,7 +172,6 @@ namespace Microsoft.Office.Interop.Excel
 
     [ComImport]
     [Guid("000208D6-0000-0000-C000-000000000046")]
-    [TypeIdentifier]
     public interface _Chart
     {
         [DispId(68)]
@@ -194,11 +185,11 @@ namespace Microsoft.Office.Interop.Excel
         void SetSourceData([In, MarshalAs(UnmanagedType.Interface)] Range Source, [In, Optional, MarshalAs(UnmanagedType.Struct)] object PlotBy);
     }
 
-    [ComImport, TypeIdentifier, Guid("000208DA-0000-0000-C000-000000000046")]
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046")]
     public interface _Workbook
     {
         Application Application { [DispId(148)] [return: MarshalAs(UnmanagedType.Interface)] get; }
-        object ActiveSheet { [DispId(307)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        dynamic ActiveSheet { [DispId(307)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
         /// <summary>
         /// LCIDConversion(3) means a locale id is inserted after the three declared arguments in
         /// the COM call.

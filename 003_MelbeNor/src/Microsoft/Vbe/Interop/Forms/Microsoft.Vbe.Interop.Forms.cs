@@ -9,7 +9,6 @@ namespace Microsoft.Vbe.Interop.Forms
     /// declared.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [DefaultMember("Value")]
     [Guid("8BD21D33-EC42-11CE-9E0D-00AA006002F3")]
     public interface IMdcCombo
