@@ -52,5 +52,19 @@ namespace MelbeNor.Tests
             app.DeleteProject("PJ-B");
             Assert.Empty(TestEnv.App<ProjectApp>().GetProjectList());
         }
+
+        [Fact]
+        public void QuoteInAProjectNameIsStoredAsTyped()
+        {
+            TestEnv.Setup();
+            PjInfo pj = new PjInfo();
+            pj.ProjectName = "O'Neil";
+            pj.SheetsFilePath = "";
+            pj.UnitValue = 1;
+            pj.UnitName = "円";
+
+            Assert.True(TestEnv.App<MainFrmApp>().CreateProject(pj));
+            Assert.Equal(new[] { "O'Neil" }, TestEnv.App<ProjectApp>().GetProjectList());
+        }
     }
 }

@@ -220,7 +220,8 @@ namespace SOLDEVIA.Environment
                     
                     if (sqlParam.Type == "S" && !strValue.Equals("null"))
                     {
-                        strValue = "'" + strValue.Replace("'", "''") + "'";
+                        // 単一引用符はSqlParam.Valueでエスケープ済み
+                        strValue = "'" + strValue + "'";
                     }
                     else if (sqlParam.Type == "D")
                     {
