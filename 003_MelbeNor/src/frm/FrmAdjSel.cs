@@ -263,7 +263,7 @@ namespace MelbeNor.frm
         /// <param name="gd">一覧</param>
         public void ShowItemAt(int rowNo, ItemInfo item, DataGridView gd)
         {
-            gd["RefNo", rowNo].Value = item.RefNo;
+            gd["refNo", rowNo].Value = item.RefNo;
             gd["cmt1", rowNo].Value = item.Comment;
             gd["cmt2", rowNo].Value = item.Comment2;
             gd["analyItem", rowNo].Value = item.AnalyItemClsName;

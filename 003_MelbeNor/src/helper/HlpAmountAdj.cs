@@ -205,9 +205,8 @@ namespace MelbeNor.helper
             if (gd["refNo",rowNo].Value != null)
             {
                 int tmp = 0;
-                // The column is checked as "refNo" but read as "RefNo"; a failed parse leaves 0 as
-                // the reference number.
-                Int32.TryParse(gd["RefNo", rowNo].Value.ToString(), out tmp);
+                // A failed parse leaves 0 as the reference number.
+                Int32.TryParse(gd["refNo", rowNo].Value.ToString(), out tmp);
                 item.RefNo = tmp;
             }
 
@@ -479,9 +478,9 @@ namespace MelbeNor.helper
         /// <param name="gd">グリッド</param>
         public void ShowItemAt(int rowNo, ItemInfo item, DataGridView gd)
         {
-            // Column names are case-sensitive keys; "RefNo" here must match the grid's column
+            // Column names are case-sensitive keys; "refNo" here must match the grid's column
             // name.
-            gd["RefNo", rowNo].Value = item.RefNo;
+            gd["refNo", rowNo].Value = item.RefNo;
             gd["cmt1", rowNo].Value = item.Comment;
             gd["cmt2", rowNo].Value = item.Comment2;
             gd["analyItem", rowNo].Value = item.AnalyItemClsName;

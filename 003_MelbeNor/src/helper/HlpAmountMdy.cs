@@ -156,11 +156,11 @@ namespace MelbeNor.helper {
                 return;
             }
 
-            if (gd["RefNo", rowNo].Value != null) {
+            if (gd["refNo", rowNo].Value != null) {
                 int refNo = 0;
                 // An unparsable value leaves refNo at 0, so the item's RefNo is overwritten with
                 // 0, not kept.
-                int.TryParse(gd["RefNo", rowNo].Value.ToString(), out refNo);
+                int.TryParse(gd["refNo", rowNo].Value.ToString(), out refNo);
                 item.RefNo = refNo;
             }
 
@@ -227,7 +227,7 @@ namespace MelbeNor.helper {
                 try {
                     // A missing or non-numeric reference number makes Value or Parse throw, and
                     // the catch stores 0 instead.
-                    debetItem.RefNo = int.Parse(gd["RefNo", rowNo].Value.ToString());
+                    debetItem.RefNo = int.Parse(gd["refNo", rowNo].Value.ToString());
                 }
                 catch (Exception) {
                     debetItem.RefNo = 0;
