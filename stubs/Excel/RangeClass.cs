@@ -276,7 +276,7 @@ namespace Microsoft.Office.Interop.Excel
             XlWindow.Sync(Book.App);
         }
 
-        // 書式が文字列 (@) でなければ、数の文字列は数、"=" で始まる文字列は数式、"" は空にする
+        // 書式が文字列 (@) でなければ、数の文字列 ("1,234" や "30%" も) は数、"=" で始まる文字列は数式、"" は空にする
         private void Put(int r, int c, object v)
         {
             var cell = Ws.Cells[r, c];
@@ -290,7 +290,8 @@ namespace Microsoft.Office.Interop.Excel
                     return;
                 }
                 v = s.Length == 0 ? null
-                    : double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d) ? (object)d : s;
+                    : double.TryParse(s, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d) ? (object)d
+                    : s.EndsWith("%") && double.TryParse(s.TrimEnd('%'), NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out d) ? (object)(d / 100) : s;
             }
             cell.Value = v is DBNull ? null : IsNumber(v) ? Convert.ToDouble(v) : v;
         }
