@@ -7,9 +7,9 @@ namespace MelbeNor.constant
     /// </summary>
     public class SettingDetailConst
     {
-        // 売上高（売掛金の配分元）
-        public static int AR_ADD_SALESNO = 4;
-        // 売上高（固定資産の配分元）
-        public static int FA_ADD_SALESNO = 5;
+        // 有形固定資産（非事業）
+        public static int AR_ADD_SALESNO = 88;
+        // 無形固定資産（非事業）
+        public static int FA_ADD_SALESNO = 89;
     }
 }
