@@ -244,12 +244,13 @@ namespace Microsoft.Office.Interop.Excel
             return code >= TypeCode.SByte && code <= TypeCode.Decimal;
         }
 
-        // 配列 (0 始まりでも 1 始まりでも) は左上から、単一の値は全セルへ
+        // 配列 (0 始まりでも 1 始まりでも) は左上から、単一の値は全セルへ。Excel と同じく、値を書くとコピーモードは終わる
         private void Set(object v)
         {
             lock (Book)
             {
                 Book.Dirty = true;
+                Book.App.Clip = null;
                 var arr = v as Array;
                 if (arr != null && arr.Rank == 2)
                 {

@@ -124,10 +124,17 @@ namespace Microsoft.Office.Interop.Excel
             return new ChartObjectClass(this, chart);
         }
 
-        // クリップボードの画像を Destination の左上に貼る (Mono のクリップボードは画像を返さないので、そこでは貼られない)
+        // クリップボードの画像を Destination の左上に貼る (Mono の X11 クリップボードは画像を返さないので、
+        // そこでは SetDataObject で置かれた画像を Mono のクリップボード保持先 XplatUIX11.Clipboard から読む)
         public void Paste(object Destination, object Link)
         {
             var img = System.Windows.Forms.Clipboard.GetImage();
+            var x11 = typeof(System.Windows.Forms.Clipboard).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            var store = x11 == null ? null : x11.GetField("Clipboard", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+            if (img == null && store != null)
+            {
+                img = (System.Drawing.Image)store.GetType().GetMethod("GetImage").Invoke(store, null);
+            }
             var dest = (RangeClass)Destination;
             if (img != null)
             {

@@ -40,18 +40,31 @@ namespace Microsoft.Office.Interop.Excel
             };
             Build();
             // Mono はモーダルダイアログの間、ほかのスレッドのウィンドウまで無効にする (.NET は同じスレッドだけ)。
-            // Excel の画面はダイアログ中も操作できるので、無効にされたら有効に戻す
+            // Excel の画面はダイアログ中も操作できるので、無効にされたら有効に戻す (子のウィンドウも無効にされるので全部)
             var xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
             if (xplat != null)
             {
                 var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
                 var timer = new System.Windows.Forms.Timer { Interval = 300, Enabled = true };
+                Action<Control> enable = null;
+                enable = c =>
+                {
+                    if (c.IsHandleCreated && !(bool)xplat.GetMethod("IsEnabled", flags).Invoke(null, new object[] { c.Handle }))
+                    {
+                        xplat.GetMethod("EnableWindow", flags).Invoke(null, new object[] { c.Handle, true });
+                    }
+                    foreach (Control k in c.Controls)
+                    {
+                        enable(k);
+                    }
+                };
                 timer.Tick += (s, e) =>
                 {
-                    if (!(bool)xplat.GetMethod("IsEnabled", flags).Invoke(null, new object[] { Handle }))
+                    if (!Enabled)
                     {
-                        xplat.GetMethod("EnableWindow", flags).Invoke(null, new object[] { Handle, true });
+                        Enabled = true;
                     }
+                    enable(this);
                 };
             }
         }
@@ -156,6 +169,11 @@ namespace Microsoft.Office.Interop.Excel
             }
             g.CellValueNeeded += (s, e) => e.Value = new RangeClass(sh, e.RowIndex + 1, e.ColumnIndex + 1, e.RowIndex + 1, e.ColumnIndex + 1).Text;
             g.CellValuePushed += (s, e) => new RangeClass(sh, e.RowIndex + 1, e.ColumnIndex + 1, e.RowIndex + 1, e.ColumnIndex + 1).Value = Convert.ToString(e.Value);
+            // ほかのスレッドの画面が動いている間は、クリックしても入力のフォーカスが移らないので、自分で移す
+            var focus = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
+                .GetMethod("SetFocus", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
+            g.MouseDown += (s, e) => focus.Invoke(null, new object[] { g.Handle });
+            g.EditingControlShowing += (s, e) => focus.Invoke(null, new object[] { e.Control.Handle });
             g.CurrentCellChanged += (s, e) =>
             {
                 if (g.CurrentCell != null)

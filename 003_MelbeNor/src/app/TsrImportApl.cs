@@ -226,8 +226,9 @@ namespace MelbeNor.app
             string projName = impData.CompanyName + projType;
             impData.CompanyName = projName;
             string status = pp.GetProjectStatus(projName);
-            bool isNew = true;
-            if (status.Length == 0)
+            // 企業名・金額単位・決算期のエラーがあったファイルは登録せずロールバックする
+            bool isNew = retMsgL.Count == 0;
+            if (isNew && status.Length == 0)
             {
                 PjInfo newPj = new PjInfo();
                 newPj.ProjectName = projName;

@@ -31,7 +31,7 @@ namespace MelbeNor.frm
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = "取り込対象ファイルのフォルダを指定してください。";
             folderBrowserDialog.RootFolder = Environment.SpecialFolder.Desktop;
-            folderBrowserDialog.SelectedPath = "C:\\";
+            folderBrowserDialog.SelectedPath = System.IO.Path.GetPathRoot(System.IO.Directory.GetCurrentDirectory());
             folderBrowserDialog.ShowNewFolderButton = false;
             // Cancelling returns before the wait cursor or progress display appear.
             if (folderBrowserDialog.ShowDialog(this) != DialogResult.OK)

@@ -43,7 +43,7 @@ namespace MelbeNor.frm
             // 起点になるドキュメントのパスを指定できる
             fbd.RootFolder = Environment.SpecialFolder.Desktop;
             // デフォルトのパスを指定できる
-            fbd.SelectedPath = @"C:\";
+            fbd.SelectedPath = Path.GetPathRoot(Directory.GetCurrentDirectory());
             // ディレクトリを作成ボタンを有効，無効かを設定する
             fbd.ShowNewFolderButton = false;
 

@@ -67,8 +67,8 @@ namespace MelbeNor.frm
             FolderBrowserDialog dialog = new FolderBrowserDialog();
             dialog.Description = "取り込対象ファイルのフォルダを指定してください。";
             dialog.RootFolder = System.Environment.SpecialFolder.Desktop;
-            // The browser always opens at C:\ rather than at the last folder chosen.
-            dialog.SelectedPath = @"C:\";
+            // The browser always opens at the root of the current drive rather than at the last folder chosen.
+            dialog.SelectedPath = Path.GetPathRoot(Directory.GetCurrentDirectory());
             dialog.ShowNewFolderButton = false;
             if (dialog.ShowDialog(this) != DialogResult.OK)
             {

@@ -695,6 +695,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -819,6 +820,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -873,6 +875,7 @@ namespace MelbeNor.frm
 
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -931,6 +934,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -985,6 +989,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -1050,6 +1055,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -1211,6 +1217,7 @@ namespace MelbeNor.frm
             GenApp genApp = (GenApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.GenApp");
             if (!genApp.checkPeriod(repInfo))
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_015, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;
@@ -1219,6 +1226,7 @@ namespace MelbeNor.frm
             appA5.SetupReportInfo(ref repInfo);
             if (repInfo.ToPeriodList.Count < 2)
             {
+                cProg.StopThread();
                 MsgUtil.ShowMessage(CommonConst.ERR_016, "エラー", null);
                 Cursor.Current = Cursors.Default;
                 return;

@@ -246,7 +246,7 @@ namespace MelbeNor.frm
             }
             else
             {
-                MsgUtil.ShowMessage(CommonConst.ERR_020,"エラー",ret.ToString());
+                MsgUtil.ShowMessage(CommonConst.ERR_020,"エラー",strTableName,ret.ToString());
             }
 
         }

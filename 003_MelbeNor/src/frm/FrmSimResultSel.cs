@@ -22,6 +22,8 @@ namespace MelbeNor.frm
 
         private PjInfo _pjInfo;
 
+        private MODE _mode;
+
         /// <summary>
         /// コンストラクタ
         /// </summary>
@@ -32,10 +34,12 @@ namespace MelbeNor.frm
             InitializeComponent();
 
             _pjInfo = pjInfo;
-            // RECALではプロジェクトフォルダの未保存の計算書を新規保存の対象とする
+            _mode = mode;
+            // RECALでは新規作成時に実績からプロジェクトフォルダへ計算書を作成して保存する
             if (mode == MODE.RECAL)
             {
                 _pjInfo.SheetsFilePath = Path.Combine(pjInfo.ProjectRootPath, pjInfo.ProjectName + "_" + CommonConst.REPORT_FILE_A6);
+                _btnNew.Text = "新規作成";
             }
             _lblPjName.Text = pjInfo.ProjectName;
 
@@ -57,8 +61,8 @@ namespace MelbeNor.frm
                     simRst[i].ToDate, simRst[i].Comment, simRst[i].XlsFilePath);
             }
 
-            // 新規保存は未保存の計算書がある時のみ
-            _btnNew.Enabled = File.Exists(_pjInfo.SheetsFilePath);
+            // SAVE_NEWの新規保存は未保存の計算書がある時のみ
+            _btnNew.Enabled = _mode == MODE.RECAL || File.Exists(_pjInfo.SheetsFilePath);
         }
 
         /// <summary>
@@ -96,6 +100,11 @@ namespace MelbeNor.frm
             Cursor.Current = Cursors.WaitCursor;
             try
             {
+                if (_mode == MODE.RECAL && !CreateA6Book())
+                {
+                    Cursor.Current = Cursors.Default;
+                    return;
+                }
                 SimMngApp app = (SimMngApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.SimMngApp");
                 if (app.InsertSimResult(_pjInfo, simName, _txtSimCmt.Text.Trim()))
                 {
@@ -109,6 +118,41 @@ namespace MelbeNor.frm
                 MsgUtil.ShowMessage(CommonConst.ERR_800, CommonConst.MSG_TITLE_ERR, new string[] { ex.Message });
             }
             RefreshList();
+        }
+
+        /// <summary>
+        /// 実績からプロジェクトの全期間で計算書（A6）を作成する
+        /// </summary>
+        private bool CreateA6Book()
+        {
+            ReptA6App appA6 = (ReptA6App)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.ReptA6App");
+            ReportInfo repInfo = new ReportInfo();
+            repInfo.ReptName = "A6";
+            repInfo.ProjName = _pjInfo.ProjectName;
+            repInfo.ProjPath = _pjInfo.ProjectRootPath;
+            repInfo.FromPeriod = _pjInfo.FromPeriod;
+            repInfo.ToPeriod = _pjInfo.ToPeriod;
+            repInfo.UnitValue = _pjInfo.UnitValue;
+            repInfo.UnitName = _pjInfo.UnitName;
+            repInfo.ReportFileName = CommonConst.REPORT_FILE_A6;
+            repInfo.ReportSheets = CommonConst.getSheetsA6();
+            appA6.SetupReportInfo(ref repInfo);
+            if (repInfo.ToPeriodList.Count < 2)
+            {
+                MsgUtil.ShowMessage(CommonConst.ERR_016, CommonConst.MSG_TITLE_ERR);
+                return false;
+            }
+            InProcProgressUtil cProg = new InProcProgressUtil("");
+            cProg.StartThread();
+            try
+            {
+                appA6.CreateReport(repInfo, cProg);
+            }
+            finally
+            {
+                cProg.StopThread();
+            }
+            return true;
         }
 
         /// <summary>

@@ -129,6 +129,8 @@ namespace MelbeNor.guiComp {
             // 描画領域作成。
             _gd = new DataGridView();
             _gd.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
+            // 新規行なし（Monoでは後から追加した列のセルが新規行に無く、列追加・セル移動で例外）
+            _gd.AllowUserToAddRows = false;
             _gd.AllowUserToResizeColumns = true;
             _gd.MultiSelect = false;
             _gd.CellEndEdit += new DataGridViewCellEventHandler(OnGridCellEdit);

@@ -172,11 +172,12 @@ namespace MelbeNor.helper
             DataGridView gd = _frm.GetDataGrid();
 
             /* 現在行を取得 */
-            int rowNo = 0;
+            int rowNo = gd.CurrentCell == null ? 0 : gd.CurrentCell.RowIndex;
             if (gd.SelectedRows.Count > 0)
             {
                 // With several rows selected, only the first in SelectedRows is used; with none
-                // selected, row 0 is the target.
+                // selected (Mono selects no row when the empty new row is clicked), the current
+                // row, or row 0 when there is none, is the target.
                 rowNo = gd.SelectedRows[0].Index;
             }
 

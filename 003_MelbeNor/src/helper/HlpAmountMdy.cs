@@ -95,8 +95,9 @@ namespace MelbeNor.helper {
             }
 
             DataGridView gd = this._frm.GetDataGrid();
-            int rowNo = 0;
-            // With no selected row, the item goes to row 0.
+            // With no selected row (Mono selects no row when the empty new row is clicked), the
+            // item goes to the current row, or row 0 when there is none.
+            int rowNo = gd.CurrentCell == null ? 0 : gd.CurrentCell.RowIndex;
             if (gd.SelectedRows.Count > 0) {
                 rowNo = gd.SelectedRows[0].Index;
             }
@@ -117,14 +118,13 @@ namespace MelbeNor.helper {
         /// <param name="itemList"></param>
         public bool BatchSetItem(List<ItemInfo> itemList) {
             // Every row from the selected one onward gets one item from the list. With no
-            // selection, filling starts at gd.Rows.Count, past the existing rows, so each item
-            // becomes a new pair.
+            // selection, filling starts at the empty new row, so each item becomes a new pair.
             if (this._frm == null) {
                 return false;
             }
 
             DataGridView gd = this._frm.GetDataGrid();
-            int rowNo = gd.Rows.Count;
+            int rowNo = gd.Rows.Count - 1;
             if (gd.SelectedRows.Count > 0) {
                 rowNo = gd.SelectedRows[0].Index;
             }

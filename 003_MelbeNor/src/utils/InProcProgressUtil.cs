@@ -57,10 +57,10 @@ namespace MelbeNor.utils
         {
             if (_thread != null)
             {
-                // The form is told to end before the thread is aborted, so the dialog can close
-                // itself first.
+                // The form is told to end, then the thread is awaited: aborting it cuts short the end
+                // of ShowDialog, and Mono then keeps the closed dialog as modal and blocks input.
                 _f.EndProgress();
-                _thread.Abort();
+                _thread.Join();
             }
         }
         #endregion
