@@ -138,7 +138,11 @@ namespace Microsoft.Office.Interop.Excel
             var dest = (RangeClass)Destination;
             if (img != null)
             {
-                Ws.Drawings.AddPicture("Picture " + (Ws.Drawings.Count + 1), img).SetPosition(dest.R1 - 1, 0, dest.C1 - 1, 0);
+                // 画像は PNG ファイルとして渡す (Image のままだと EPPlus は元の形式のまま image/jpeg として入れる)
+                var png = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+                img.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                Ws.Drawings.AddPicture("Picture " + (Ws.Drawings.Count + 1), new System.IO.FileInfo(png)).SetPosition(dest.R1 - 1, 0, dest.C1 - 1, 0);
+                System.IO.File.Delete(png);
             }
         }
     }

@@ -102,9 +102,7 @@ namespace MelbeNor.app
         public string CheckInputData(List<ItemInfo> adjInfo)
         {
             string errMsg = "";
-            // Meant to record reference numbers already seen, but entries are added only inside
-            // the ContainsKey branch, so the table stays empty and the duplicate message is never
-            // produced.
+            // Records the reference numbers already seen; each repeat adds a duplicate message.
             Dictionary<int, int> tbl = new Dictionary<int, int>();
 
             for (int i = 0, imax = adjInfo.Count; i < imax; i++)
@@ -112,8 +110,11 @@ namespace MelbeNor.app
                 ItemInfo info = adjInfo[i];
                 if (tbl.ContainsKey(info.RefNo))
                 {
-                    tbl.Add(info.RefNo, info.RefNo);
                     errMsg += ("参照番号" +info.RefNo + "は重複入力されています。\n");
+                }
+                else
+                {
+                    tbl.Add(info.RefNo, info.RefNo);
                 }
                 // ItemCd, Comment and Comment2 are dereferenced directly, so a row with any of
                 // them null throws instead of reporting an error.

@@ -21,6 +21,7 @@ namespace MelbeNor.frm
             this._btnSaveAs = new System.Windows.Forms.Button();
             this._btnImplied = new System.Windows.Forms.Button();
             this._btnMc = new System.Windows.Forms.Button();
+            this._btnMcResult = new System.Windows.Forms.Button();
             this._btnClose = new System.Windows.Forms.Button();
             this._pnlBtn.SuspendLayout();
             this.SuspendLayout();
@@ -40,6 +41,7 @@ namespace MelbeNor.frm
             this._pnlBtn.Controls.Add(this._btnSaveAs);
             this._pnlBtn.Controls.Add(this._btnImplied);
             this._pnlBtn.Controls.Add(this._btnMc);
+            this._pnlBtn.Controls.Add(this._btnMcResult);
             this._pnlBtn.Controls.Add(this._btnClose);
             this._pnlBtn.Dock = System.Windows.Forms.DockStyle.Bottom;
             this._pnlBtn.Location = new System.Drawing.Point(0, 621);
@@ -87,6 +89,16 @@ namespace MelbeNor.frm
             this._btnMc.UseVisualStyleBackColor = true;
             this._btnMc.Click += new System.EventHandler(this._btnMc_Click);
             // 
+            // _btnMcResult
+            // 
+            this._btnMcResult.Location = new System.Drawing.Point(592, 8);
+            this._btnMcResult.Name = "_btnMcResult";
+            this._btnMcResult.Size = new System.Drawing.Size(200, 23);
+            this._btnMcResult.TabIndex = 5;
+            this._btnMcResult.Text = "モンテカルロ結果を開く";
+            this._btnMcResult.UseVisualStyleBackColor = true;
+            this._btnMcResult.Click += new System.EventHandler(this._btnMcResult_Click);
+            // 
             // _btnClose
             // 
             this._btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
@@ -119,6 +131,7 @@ namespace MelbeNor.frm
         private System.Windows.Forms.Button _btnSaveAs;
         private System.Windows.Forms.Button _btnImplied;
         private System.Windows.Forms.Button _btnMc;
+        private System.Windows.Forms.Button _btnMcResult;
         private System.Windows.Forms.Button _btnClose;
     }
 }

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using SOLDEVIA.AppLogic;
 using MelbeNor.app;
+using MelbeNor.app.mc;
 using MelbeNor.beans;
+using MelbeNor.beans.mc;
 using MelbeNor.constant;
 using MelbeNor.estAction;
 using MelbeNor.estAction.checkBoxActions;
@@ -292,6 +294,23 @@ namespace MelbeNor.frm
             {
                 frm.ShowDialog();
             }
+        }
+
+        /// <summary>
+        /// 保存済みのモンテカルロ結果を開くボタン
+        /// </summary>
+        private void _btnMcResult_Click(object sender, EventArgs e)
+        {
+            FrmMcResultList lst = new FrmMcResultList(_pjInfo.ProjectName, _simName);
+            lst.EnableOpen();
+            lst.ShowDialog();
+            if (!lst.IsOpenClicked())
+            {
+                return;
+            }
+            McExecApp mcApp = (McExecApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.mc.McExecApp");
+            McParam mcParam = mcApp.LoadMcParam(_pjInfo.ProjectName, _simName, lst.GetMcSaveName());
+            new FrmSimParamEdit(_pjInfo.ProjectName, _simName, _pjInfo.SheetsFilePath, mcParam, lst.GetMcSaveName()).ShowDialog();
         }
 
         /// <summary>

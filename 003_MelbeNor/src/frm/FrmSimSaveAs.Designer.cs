@@ -45,6 +45,7 @@ namespace MelbeNor.frm
             this.cmt,
             this.xlsPath});
             this._dgvSimList.Location = new System.Drawing.Point(24, 39);
+            this._dgvSimList.AllowUserToAddRows = false;
             this._dgvSimList.Name = "_dgvSimList";
             this._dgvSimList.ReadOnly = true;
             this._dgvSimList.RowHeadersVisible = false;

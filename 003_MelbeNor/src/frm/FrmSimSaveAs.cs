@@ -68,7 +68,7 @@ namespace MelbeNor.frm
         {
             _dgvSimList.Rows.Clear();
             //行追加
-            for (int i = 0; i < simRst.Count - 1; i++)
+            for (int i = 0; i < simRst.Count; i++)
             {
                 _dgvSimList.Rows.Add();
             }

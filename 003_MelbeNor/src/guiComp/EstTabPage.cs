@@ -399,6 +399,7 @@ namespace MelbeNor.guiComp {
                     // _actionInProc flag, which is still true at this point, makes that nested
                     // call return immediately.
                     combCtrl.SelectedIndex = previousPos;
+                    cont.setContext(cont.PerviousValue);
                 }
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             } else {

@@ -30,6 +30,7 @@ namespace MelbeNor.frm.mc
             this._txtMcCmt = new System.Windows.Forms.TextBox();
             this._btnOk = new System.Windows.Forms.Button();
             this._btnDelete = new System.Windows.Forms.Button();
+            this._btnOpen = new System.Windows.Forms.Button();
             this._btnCancel = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this._dgvMcList)).BeginInit();
             this.SuspendLayout();
@@ -173,6 +174,17 @@ namespace MelbeNor.frm.mc
             this._btnDelete.UseVisualStyleBackColor = true;
             this._btnDelete.Click += new System.EventHandler(this._btnDelete_Click);
             // 
+            // _btnOpen
+            // 
+            this._btnOpen.Location = new System.Drawing.Point(392, 350);
+            this._btnOpen.Name = "_btnOpen";
+            this._btnOpen.Size = new System.Drawing.Size(75, 23);
+            this._btnOpen.TabIndex = 12;
+            this._btnOpen.Text = "開く";
+            this._btnOpen.UseVisualStyleBackColor = true;
+            this._btnOpen.Visible = false;
+            this._btnOpen.Click += new System.EventHandler(this._btnOpen_Click);
+            // 
             // _btnCancel
             // 
             this._btnCancel.Location = new System.Drawing.Point(635, 350);
@@ -190,6 +202,7 @@ namespace MelbeNor.frm.mc
             this.ClientSize = new System.Drawing.Size(734, 385);
             this.Controls.Add(this._btnCancel);
             this.Controls.Add(this._btnDelete);
+            this.Controls.Add(this._btnOpen);
             this.Controls.Add(this._btnOk);
             this.Controls.Add(this._txtMcCmt);
             this.Controls.Add(this._txtMcName);
@@ -226,6 +239,7 @@ namespace MelbeNor.frm.mc
         private System.Windows.Forms.TextBox _txtMcCmt;
         private System.Windows.Forms.Button _btnOk;
         private System.Windows.Forms.Button _btnDelete;
+        private System.Windows.Forms.Button _btnOpen;
         private System.Windows.Forms.Button _btnCancel;
     }
 }

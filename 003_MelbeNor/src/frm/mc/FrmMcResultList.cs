@@ -15,6 +15,7 @@ namespace MelbeNor.frm.mc
     public partial class FrmMcResultList : Form
     {
         private bool _isSaveClicked = false;
+        private bool _isOpenClicked = false;
         private string _projNm = "";
         private string _simNm = "";
 
@@ -33,6 +34,19 @@ namespace MelbeNor.frm.mc
         public bool IsSaveClicked()
         {
             return _isSaveClicked;
+        }
+
+        /// <summary>
+        /// 保存済み結果を開く場合（開くボタンを表示する）
+        /// </summary>
+        public void EnableOpen()
+        {
+            _btnOpen.Visible = true;
+        }
+
+        public bool IsOpenClicked()
+        {
+            return _isOpenClicked;
         }
 
         public string GetMcSaveName()
@@ -135,6 +149,20 @@ namespace MelbeNor.frm.mc
             mcExecApp.DeleteMcResult(_projNm, _simNm, (string)_dgvMcList["mcName", selRowNo].Value);
 
             InitResultList();
+        }
+
+        /// <summary>
+        /// 開くボタン
+        /// </summary>
+        private void _btnOpen_Click(object sender, EventArgs e)
+        {
+            if (_dgvMcList.SelectedRows.Count == 0)
+            {
+                MsgUtil.ShowMessage(CommonConst.ERR_035, "エラー");
+                return;
+            }
+            _isOpenClicked = true;
+            Close();
         }
 
         private void _btnCancel_Click(object sender, EventArgs e)
