@@ -10,6 +10,7 @@ using MelbeNor.app.mc;
 using MelbeNor.beans;
 using MelbeNor.beans.mc;
 using MelbeNor.constant;
+using MelbeNor.frm;
 using MelbeNor.frm.mc;
 using MelbeNor.helper.mc;
 using MelbeNor.utils;
@@ -319,6 +320,39 @@ namespace MelbeNor.Tests
             app.DeleteMcResult(McFixture.Pj, McFixture.Sim, "MC1");
             Assert.DoesNotContain(app.GetMcResultBaseInfo(McFixture.Pj, McFixture.Sim), r => r.McName == "MC1");
             Assert.Null(app.LoadMcParam(McFixture.Pj, McFixture.Sim, "MC1"));
+        }
+
+        [Fact]
+        public void SavedRunOpensAgainFromTheEstimationPages()
+        {
+            Assert.True(TestEnv.App<McExecApp>().SaveMcResult(McFixture.Pj, McFixture.Sim, "MC2", "", _f.Run(), 7));
+            SimResult sim = TestEnv.App<SimMngApp>().getSimResults(McFixture.Pj).First(s => s.ResultName == McFixture.Sim);
+            FrmEstMain est = new FrmEstMain(McFixture.Pj, sim);
+            est.Show();
+            string count = null;
+            try
+            {
+                SimulationTest.WithDialogs(() => SimulationTest.Click(est, "_btnMcResult"), f =>
+                {
+                    if (f is FrmMcResultList)
+                    {
+                        DataGridView runs = SimulationTest.Find<DataGridView>(f, "_dgvMcList");
+                        runs.Rows.Cast<DataGridViewRow>().First(r => "MC2".Equals(r.Cells["mcName"].Value)).Selected = true;
+                        SimulationTest.Click(f, "_btnOpen");
+                    }
+                    else
+                    {
+                        count = SimulationTest.Find<TextBox>(f, "_txtExecCnt").Text;
+                        f.Close();
+                    }
+                });
+            }
+            finally
+            {
+                est.Dispose();
+                TestEnv.App<McExecApp>().DeleteMcResult(McFixture.Pj, McFixture.Sim, "MC2");
+            }
+            Assert.Equal("7", count);
         }
 
         [Fact]

@@ -284,13 +284,13 @@ namespace MelbeNor.Tests
             return frm;
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
         }
 
         /// <summary>ボタンをクリックする（利用者のクリックと同じくフォーカスも移す）</summary>
-        private static void Click(Control parent, string button)
+        internal static void Click(Control parent, string button)
         {
             Button b = Find<Button>(parent, button);
             b.Select();
@@ -340,7 +340,7 @@ namespace MelbeNor.Tests
         /// 処理中に開いた画面を answer で操作し（無ければ閉じ）、メッセージボックスには reply で答え（無ければ閉じ）ながら
         /// 処理を実行する。開いた画面の表題とメッセージボックスの本文を開いた順に返す
         /// </summary>
-        private static List<string> WithDialogs(Action action, Action<Form> answer = null, DialogResult reply = DialogResult.None)
+        internal static List<string> WithDialogs(Action action, Action<Form> answer = null, DialogResult reply = DialogResult.None)
         {
             List<string> seen = new List<string>();
             List<Form> handled = Application.OpenForms.Cast<Form>().ToList();
