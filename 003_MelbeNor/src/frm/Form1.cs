@@ -59,6 +59,26 @@ namespace MelbeNor.frm
         }
 
         /// <summary>
+        /// 変更・削除の対象として選択中のプロジェクト名を返す（未選択や他のユーザが編集中の場合はメッセージを出して空文字）
+        /// </summary>
+        private string GetProjectToEdit(MainFrmApp app, string procName)
+        {
+            string pjName = GetSelectedProjectName();
+            if (pjName.Equals(""))
+            {
+                MsgUtil.ShowMessage(CommonConst.ERR_009, "エラー");
+                return "";
+            }
+            string lockUser = GetOtherLockUser(app, pjName);
+            if (!lockUser.Equals(""))
+            {
+                MsgUtil.ShowMessage(CommonConst.INF_036, "情報", new string[] { pjName, lockUser, procName });
+                return "";
+            }
+            return pjName;
+        }
+
+        /// <summary>
         /// 帳票操作画面で期間が入力された後、選択中のプロジェクトの期間を更新する
         /// </summary>
         public void UpdateCurrentProjInputedPeriod(string from, string to)
@@ -113,17 +133,10 @@ namespace MelbeNor.frm
 
         private void _btnUpd_Click(object sender, EventArgs e)
         {
-            string oldName = GetSelectedProjectName();
+            MainFrmApp app = (MainFrmApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.MainFrmApp");
+            string oldName = GetProjectToEdit(app, "変更");
             if (oldName.Equals(""))
             {
-                MsgUtil.ShowMessage(CommonConst.ERR_009, "エラー");
-                return;
-            }
-            MainFrmApp app = (MainFrmApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.MainFrmApp");
-            string lockUser = GetOtherLockUser(app, oldName);
-            if (!lockUser.Equals(""))
-            {
-                MsgUtil.ShowMessage(CommonConst.INF_036, "情報", new string[] { oldName, lockUser, "変更" });
                 return;
             }
             FrmUpdProj frm = new FrmUpdProj(oldName, _gvProjList.CurrentRow.Cells["UNIT"].Value.ToString());
@@ -151,17 +164,10 @@ namespace MelbeNor.frm
 
         private void _btnDel_Click(object sender, EventArgs e)
         {
-            string pjName = GetSelectedProjectName();
+            MainFrmApp app = (MainFrmApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.MainFrmApp");
+            string pjName = GetProjectToEdit(app, "削除");
             if (pjName.Equals(""))
             {
-                MsgUtil.ShowMessage(CommonConst.ERR_009, "エラー");
-                return;
-            }
-            MainFrmApp app = (MainFrmApp)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.MainFrmApp");
-            string lockUser = GetOtherLockUser(app, pjName);
-            if (!lockUser.Equals(""))
-            {
-                MsgUtil.ShowMessage(CommonConst.INF_036, "情報", new string[] { pjName, lockUser, "削除" });
                 return;
             }
             if (MsgUtil.ShowYesNoSelectMessage(CommonConst.INF_002, "確認") != DialogResult.Yes)
