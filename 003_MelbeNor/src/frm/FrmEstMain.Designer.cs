@@ -32,7 +32,7 @@ namespace MelbeNor.frm
             this._tabPages.Location = new System.Drawing.Point(0, 0);
             this._tabPages.Name = "_tabPages";
             this._tabPages.SelectedIndex = 0;
-            this._tabPages.Size = new System.Drawing.Size(1184, 621);
+            this._tabPages.Size = new System.Drawing.Size(1000, 621);
             this._tabPages.TabIndex = 0;
             // 
             // _pnlBtn
@@ -46,7 +46,7 @@ namespace MelbeNor.frm
             this._pnlBtn.Dock = System.Windows.Forms.DockStyle.Bottom;
             this._pnlBtn.Location = new System.Drawing.Point(0, 621);
             this._pnlBtn.Name = "_pnlBtn";
-            this._pnlBtn.Size = new System.Drawing.Size(1184, 40);
+            this._pnlBtn.Size = new System.Drawing.Size(1000, 40);
             this._pnlBtn.TabIndex = 1;
             // 
             // _btnSave
@@ -102,7 +102,7 @@ namespace MelbeNor.frm
             // _btnClose
             // 
             this._btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this._btnClose.Location = new System.Drawing.Point(1097, 8);
+            this._btnClose.Location = new System.Drawing.Point(913, 8);
             this._btnClose.Name = "_btnClose";
             this._btnClose.Size = new System.Drawing.Size(75, 23);
             this._btnClose.TabIndex = 4;
@@ -114,7 +114,7 @@ namespace MelbeNor.frm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1184, 661);
+            this.ClientSize = new System.Drawing.Size(1000, 661);
             this.Controls.Add(this._tabPages);
             this.Controls.Add(this._pnlBtn);
             this.Name = "FrmEstMain";

@@ -83,7 +83,7 @@ namespace MelbeNor.frm {
             this._gdItemList.RowHeadersVisible = false;
             this._gdItemList.RowTemplate.Height = 21;
             this._gdItemList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._gdItemList.Size = new System.Drawing.Size(1160, 335);
+            this._gdItemList.Size = new System.Drawing.Size(976, 335);
             this._gdItemList.TabIndex = 0;
             this._gdItemList.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this._gdItemList_CellEndEdit);
             // 
@@ -175,7 +175,7 @@ namespace MelbeNor.frm {
             // _bntOk
             // 
             this._bntOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._bntOk.Location = new System.Drawing.Point(1016, 413);
+            this._bntOk.Location = new System.Drawing.Point(832, 413);
             this._bntOk.Name = "_bntOk";
             this._bntOk.Size = new System.Drawing.Size(75, 23);
             this._bntOk.TabIndex = 1;
@@ -186,7 +186,7 @@ namespace MelbeNor.frm {
             // _bntCancel
             // 
             this._bntCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this._bntCancel.Location = new System.Drawing.Point(1097, 413);
+            this._bntCancel.Location = new System.Drawing.Point(913, 413);
             this._bntCancel.Name = "_bntCancel";
             this._bntCancel.Size = new System.Drawing.Size(75, 23);
             this._bntCancel.TabIndex = 2;
@@ -283,7 +283,7 @@ namespace MelbeNor.frm {
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.ClientSize = new System.Drawing.Size(1184, 448);
+            this.ClientSize = new System.Drawing.Size(1000, 448);
             this.Controls.Add(this._lblPeriod);
             this.Controls.Add(this.label3);
             this.Controls.Add(this._lblUnitName);
