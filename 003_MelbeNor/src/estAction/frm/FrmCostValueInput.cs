@@ -1,76 +1,15 @@
 using System;
-using System.Drawing;
-using System.Windows.Forms;
-
-using MelbeNor.estAction.cmnProc;
 
 namespace MelbeNor.estAction.frm
 {
     /// <summary>
     ///  費用の変動比率・固定費額入力フォーム
-    ///  列は直近調整後と1期～5期、黄色の欄（変動比率と固定費額の1期～5期）に入力する
     /// </summary>
-    public partial class FrmCostValueInput : Form
+    public class FrmCostValueInput : FrmCostInput
     {
-        #region メンバ変数
-
-        // 行位置
-        private const int ROW_SAL = 0;
-        private const int ROW_VAR_RATE = 1;
-        private const int ROW_FIX_VALUE = 2;
-        private const int ROW_VAR = 3;
-        private const int ROW_FIX = 4;
-        private const int ROW_TOTAL = 5;
-        private const int ROW_NEW_VAR = 6;
-        private const int ROW_NEW_FIX = 7;
-        private const int ROW_NEW_TOTAL = 8;
-
-        private static readonly string[] ROW_NAMES = {
-            "売上高", "変動比率", "固定費額", "変動費", "固定費", "合計", "新しい変動費", "新しい固定費", "新しい合計" };
-
-        // OKボタンがクリックされたかのフラグ
-        private bool m_bOkClicked;
-
-        // デフォルトに戻すための入力欄の初期値（比率は%）
-        private double[] m_orgRates = new double[6];
-        private double[] m_orgFixValues = new double[6];
-
-        #endregion
-
-        /// <summary>
-        ///  コンストラクタ
-        /// </summary>
         public FrmCostValueInput(string sUnitName)
+            : base(sUnitName, "固定費額", false)
         {
-            InitializeComponent();
-
-            lblUnit.Text = sUnitName;
-            for (int r = 0; r < ROW_NAMES.Length; r++)
-            {
-                m_dgvInput.Rows.Add(ROW_NAMES[r]);
-                for (int c = 0; c < m_dgvInput.Columns.Count; c++)
-                {
-                    // 入力欄は変動比率と固定費額の1期～5期
-                    bool isInput = (r == ROW_VAR_RATE || r == ROW_FIX_VALUE) && c >= 2;
-                    m_dgvInput[c, r].ReadOnly = !isInput;
-                    if (isInput)
-                    {
-                        m_dgvInput[c, r].Style.BackColor = Color.Gold;
-                    }
-                }
-            }
-        }
-
-        #region 外部からの呼び出し
-
-        public void SetHint(string hint)
-        {
-            m_lblHint.Text = hint;
-        }
-
-        public void SetItemName(string itemName)
-        {
-            m_lblItemName.Text = itemName;
         }
 
         /// <summary>
@@ -78,11 +17,7 @@ namespace MelbeNor.estAction.frm
         /// </summary>
         public void SetCostRateList(double[] rates)
         {
-            for (int i = 0; i < m_orgRates.Length; i++)
-            {
-                m_orgRates[i] = rates[i] * 100;
-            }
-            SetRow(ROW_VAR_RATE, m_orgRates, "%");
+            SetOrgRates(rates);
         }
 
         /// <summary>
@@ -90,16 +25,8 @@ namespace MelbeNor.estAction.frm
         /// </summary>
         public void SetFixValueList(double[] values)
         {
-            Array.Copy(values, m_orgFixValues, m_orgFixValues.Length);
-            SetRow(ROW_FIX_VALUE, m_orgFixValues, "");
-        }
-
-        public void SetSalList(string[] sales)
-        {
-            for (int i = 0; i < sales.Length; i++)
-            {
-                m_dgvInput[i + 1, ROW_SAL].Value = ConvertUtils.FmtInput(sales[i], "");
-            }
+            Array.Copy(values, m_orgFixes, m_orgFixes.Length);
+            ShowOrgFixes();
         }
 
         /// <summary>
@@ -117,113 +44,5 @@ namespace MelbeNor.estAction.frm
         {
             SetRow(ROW_FIX, values, "");
         }
-
-        /// <summary>
-        /// 現在の合計（変動費＋固定費）を計算する
-        /// </summary>
-        public void CalTotal()
-        {
-            for (int c = 1; c <= 6; c++)
-            {
-                m_dgvInput[c, ROW_TOTAL].Value = (GetCellValue(c, ROW_VAR) + GetCellValue(c, ROW_FIX)).ToString("N0");
-            }
-        }
-
-        /// <summary>
-        /// 入力値から新しい値（変動比率ｘ売上高、固定費額、合計）を再計算する
-        /// </summary>
-        public void RefreshNewValue()
-        {
-            for (int c = 2; c <= 6; c++)
-            {
-                double varVal = GetCellValue(c, ROW_VAR_RATE) / 100 * GetCellValue(c, ROW_SAL);
-                double fix = GetCellValue(c, ROW_FIX_VALUE);
-                m_dgvInput[c, ROW_NEW_VAR].Value = varVal.ToString("N0");
-                m_dgvInput[c, ROW_NEW_FIX].Value = fix.ToString("N0");
-                m_dgvInput[c, ROW_NEW_TOTAL].Value = (varVal + fix).ToString("N0");
-            }
-        }
-
-        public bool IsOkClicked()
-        {
-            return m_bOkClicked;
-        }
-
-        /// <summary>
-        /// 入力された変動比率（1期～5期）
-        /// </summary>
-        public string[] GetVarParams()
-        {
-            string[] resParams = new string[5];
-            for (int i = 0; i < 5; i++)
-            {
-                resParams[i] = (GetCellValue(i + 2, ROW_VAR_RATE) / 100).ToString();
-            }
-            return resParams;
-        }
-
-        /// <summary>
-        /// 入力された固定費額（1期～5期）
-        /// </summary>
-        public string[] GetFixParams()
-        {
-            string[] resParams = new string[5];
-            for (int i = 0; i < 5; i++)
-            {
-                resParams[i] = GetCellValue(i + 2, ROW_FIX_VALUE).ToString();
-            }
-            return resParams;
-        }
-
-        #endregion
-
-        /// <summary>
-        /// 行に値を表示する（0:直近調整後の列から）
-        /// </summary>
-        private void SetRow(int row, double[] values, string unitStr)
-        {
-            for (int i = 0; i < values.Length; i++)
-            {
-                m_dgvInput[i + 1, row].Value = ConvertUtils.FmtInput(values[i].ToString(), unitStr);
-            }
-        }
-
-        /// <summary>
-        /// セルの数値（数値でない場合は0）
-        /// </summary>
-        private double GetCellValue(int col, int row)
-        {
-            return ConvertUtils.GetValFromTxt(Convert.ToString(m_dgvInput[col, row].Value));
-        }
-
-        #region イベント
-
-        private void btn_Cancel_Click(object sender, EventArgs e)
-        {
-            m_bOkClicked = false;
-            this.Close();
-        }
-
-        private void btn_Ok_Click(object sender, EventArgs e)
-        {
-            m_bOkClicked = true;
-            this.Close();
-        }
-
-        private void btn_Undo_Click(object sender, EventArgs e)
-        {
-            SetRow(ROW_VAR_RATE, m_orgRates, "%");
-            SetRow(ROW_FIX_VALUE, m_orgFixValues, "");
-            RefreshNewValue();
-        }
-
-        private void m_dgvInput_CellEndEdit(object sender, DataGridViewCellEventArgs e)
-        {
-            string unitStr = (e.RowIndex == ROW_VAR_RATE) ? "%" : "";
-            m_dgvInput[e.ColumnIndex, e.RowIndex].Value = ConvertUtils.FmtInput(Convert.ToString(m_dgvInput[e.ColumnIndex, e.RowIndex].Value), unitStr);
-            RefreshNewValue();
-        }
-
-        #endregion
     }
 }

@@ -1,6 +1,6 @@
 namespace MelbeNor.estAction.frm
 {
-    partial class FrmCostRateInput
+    partial class FrmCostInput
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -168,7 +168,7 @@ namespace MelbeNor.estAction.frm
             this.btn_Cancel.UseVisualStyleBackColor = true;
             this.btn_Cancel.Click += new System.EventHandler(this.btn_Cancel_Click);
             // 
-            // FrmCostRateInput
+            // FrmCostInput
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -183,9 +183,9 @@ namespace MelbeNor.estAction.frm
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "FrmCostRateInput";
+            this.Name = "FrmCostInput";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "FrmCostRateInput";
+            this.Text = "FrmCostInput";
             ((System.ComponentModel.ISupportInitialize)(this.m_dgvInput)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
