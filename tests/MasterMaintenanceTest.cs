@@ -38,6 +38,17 @@ namespace MelbeNor.Tests
                 Assert.Equal("現金預金（改）", std["STD_ITEM_NAME", 0].Value);
                 accounts = Grid(editer, "_dgvAccount").Rows.Count;
                 std["STD_ITEM_NAME", 1].Value = "売上債権";
+                // 基礎分析科目 BASITM-02 の価値区分を、利用者と同じく一覧（名称の表示）から選び直す
+                editer.Show();
+                DataGridView bas = Grid(editer, "_dgvBasItem");
+                ((TabControl)editer.Controls.Find("_tabMst", true)[0]).SelectedTab = (TabPage)bas.Parent;
+                Assert.Equal("BASITM-02", bas["ANALY_ITEM_CD", 1].Value);
+                bas.CurrentCell = bas["VAL_CLS_CD", 1];
+                Assert.True(bas.BeginEdit(true));
+                ComboBox cmb = (ComboBox)bas.EditingControl;
+                Assert.Equal("VAL-CLS01:事業", cmb.Text);
+                cmb.SelectedIndex = cmb.FindStringExact("VAL-CLS02:非事業");
+                bas.EndEdit();
                 // 未入力があれば保存せずメッセージを出す（勘定科目はすべての区分が入っていること）
                 bool saved = false;
                 TestEnv.CloseDialogs(() => saved = TestEnv.App<MstMtnApp>().SaveMstData(Dgv(editer)));
@@ -47,6 +58,8 @@ namespace MelbeNor.Tests
             {
                 Assert.Equal("売上債権", Grid(editer, "_dgvStdItem")["STD_ITEM_NAME", 1].Value);
                 Assert.Equal(accounts, Grid(editer, "_dgvAccount").Rows.Count);
+                DataGridViewCell valCls = Grid(editer, "_dgvBasItem")["VAL_CLS_CD", 1];
+                Assert.Equal(new object[] { "VAL-CLS02", "VAL-CLS02:非事業" }, new[] { valCls.Value, valCls.FormattedValue });
             }
         }
 

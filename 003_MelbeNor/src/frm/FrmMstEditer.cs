@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using MelbeNor.app;
 using MelbeNor.beans;
+using MelbeNor.beans.mc;
 using MelbeNor.constant;
 using MelbeNor.utils;
 using SOLDEVIA.AppLogic;
@@ -75,6 +76,14 @@ namespace MelbeNor.frm
             AddTextCol(_dgvAccount, "FS_NAME", "決算書分類名称", true);
             _dgvAccount.Columns["FS_NAME"].ReadOnly = true;
 
+            // Monoのコンボボックス列は列の DisplayMember/ValueMember を使わないため、名称の表示とコードの設定を画面で行う
+            foreach (DataGridView dgv in new DataGridView[] { _dgvFsCode, _dgvStdItem, _dgvBasItem, _dgvAccount })
+            {
+                dgv.CellFormatting += _dgvCombo_CellFormatting;
+                dgv.EditingControlShowing += _dgvCombo_EditingControlShowing;
+                dgv.CellValueChanged += _dgvCombo_CellValueChanged;
+            }
+
             _mstDgv.NameRefMst = _dgvNameRef;
             _mstDgv.FsCodeMst = _dgvFsCode;
             _mstDgv.StdItemMst = _dgvStdItem;
@@ -103,6 +112,67 @@ namespace MelbeNor.frm
             col.HeaderText = header;
             col.Width = 160;
             dgv.Columns.Add(col);
+        }
+
+        /// <summary>
+        /// コンボボックス列のセルにはコードの名称を表示する
+        /// </summary>
+        private void _dgvCombo_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            CodeNameParam item = FindComboItem((DataGridView)sender, e.ColumnIndex, e.Value);
+            if (item != null)
+            {
+                e.Value = item.Name;
+                e.FormattingApplied = true;
+            }
+        }
+
+        /// <summary>
+        /// 一覧には名称を表示し、セルのコードの候補を選択しておく
+        /// </summary>
+        private void _dgvCombo_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            DataGridView dgv = (DataGridView)sender;
+            ComboBox cmb = e.Control as ComboBox;
+            if (cmb != null)
+            {
+                cmb.DisplayMember = ((DataGridViewComboBoxColumn)dgv.CurrentCell.OwningColumn).DisplayMember;
+                cmb.SelectedItem = FindComboItem(dgv, dgv.CurrentCell.ColumnIndex, dgv.CurrentCell.Value);
+            }
+        }
+
+        /// <summary>
+        /// 選択した候補のコードをセルの値にする（Monoは選択した候補の表示文字列を値にする）
+        /// </summary>
+        private void _dgvCombo_CellValueChanged(object sender, DataGridViewCellEventArgs e)
+        {
+            DataGridView dgv = (DataGridView)sender;
+            ComboBox cmb = dgv.EditingControl as ComboBox;
+            CodeNameParam item = cmb == null ? null : cmb.SelectedItem as CodeNameParam;
+            if (item != null && !item.Value.Equals(dgv[e.ColumnIndex, e.RowIndex].Value))
+            {
+                dgv[e.ColumnIndex, e.RowIndex].Value = item.Value;
+            }
+        }
+
+        /// <summary>
+        /// コンボボックス列の候補からコードの一致するものを探す（無ければ null）
+        /// </summary>
+        private static CodeNameParam FindComboItem(DataGridView dgv, int col, object code)
+        {
+            DataGridViewComboBoxColumn cmbCol = dgv.Columns[col] as DataGridViewComboBoxColumn;
+            if (cmbCol != null)
+            {
+                foreach (object o in cmbCol.Items)
+                {
+                    CodeNameParam item = o as CodeNameParam;
+                    if (item != null && item.Value.Equals(code))
+                    {
+                        return item;
+                    }
+                }
+            }
+            return null;
         }
 
         /// <summary>
