@@ -46,6 +46,15 @@ namespace MelbeNor.Tests
                 string xls = (string)grid["xlsPath", 0].Value;
                 Assert.Equal(ProjectPathUtil.GetSimResultFolderPath(Pj, "S1") + ProjectPathUtil.GetSimResultFileName(Pj), xls);
                 Assert.True(File.Exists(xls));
+                // 同じ画面で続けて作成した結果も、自分の結果フォルダに計算書を持つ（プロジェクトフォルダに残さない）
+                Find<TextBox>(list, "_txtSimName").Text = "S2";
+                Assert.Equal(new[] { "情報:" + CommonConst.INF_028 }, WithDialogs(() => Click(list, "_btnNew")));
+                Assert.Equal(new object[] { "S1", "S2" }, new[] { 0, 1 }.Select(r => grid["rstName", r].Value));
+                Assert.Equal(ProjectPathUtil.GetSimResultFolderPath(Pj, "S2") + ProjectPathUtil.GetSimResultFileName(Pj), grid["xlsPath", 1].Value);
+                Assert.True(File.Exists((string)grid["xlsPath", 1].Value));
+                Assert.True(File.Exists(xls));
+                Assert.Empty(Directory.GetFiles(ProjectPathUtil.GetIoPath(Pj), "*" + CommonConst.REPORT_FILE_A6));
+                grid.Rows[0].Selected = true;
 
                 // 表示：見積ページがシート毎のタブで開く
                 List<string> pages = null;
@@ -58,7 +67,7 @@ namespace MelbeNor.Tests
                     "8-1 分析指標（財務比率） ", "8-2 分析指標 (利益の質)" }, pages);
 
                 Assert.Equal(new[] { "警告:" + CommonConst.INF_015 }, WithDialogs(() => Click(list, "_btnDelete"), null, DialogResult.Yes));
-                Assert.Equal(0, grid.Rows.Count);
+                Assert.Equal("S2", grid["rstName", 0].Value);
                 Assert.False(Directory.Exists(Path.GetDirectoryName(xls)));
                 Assert.Empty(TestEnv.App<SimMngApp>().LoadA6Params(Pj, "S1").GetParams());
             }

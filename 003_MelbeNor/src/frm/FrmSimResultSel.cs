@@ -38,7 +38,6 @@ namespace MelbeNor.frm
             // RECALでは新規作成時に実績からプロジェクトフォルダへ計算書を作成して保存する
             if (mode == MODE.RECAL)
             {
-                _pjInfo.SheetsFilePath = Path.Combine(pjInfo.ProjectRootPath, pjInfo.ProjectName + "_" + CommonConst.REPORT_FILE_A6);
                 _btnNew.Text = "新規作成";
             }
             _lblPjName.Text = pjInfo.ProjectName;
@@ -125,6 +124,8 @@ namespace MelbeNor.frm
         /// </summary>
         private bool CreateA6Book()
         {
+            // 保存すると SheetsFilePath は保存先に変わるため、作成のたびにプロジェクトフォルダの計算書を指す
+            _pjInfo.SheetsFilePath = Path.Combine(_pjInfo.ProjectRootPath, _pjInfo.ProjectName + "_" + CommonConst.REPORT_FILE_A6);
             ReptA6App appA6 = (ReptA6App)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.ReptA6App");
             ReportInfo repInfo = new ReportInfo();
             repInfo.ReptName = "A6";
