@@ -18,7 +18,7 @@ namespace MelbeNor.Tests
     public class ActualsStepsTest
     {
         private const string PJ = "PJ";
-        private const string PERIOD = "2013/03";
+        internal const string PERIOD = "2013/03";
 
         [Fact]
         public void ActualsEnteredOnTheInputSheetReopenWithTheirRows()
@@ -65,6 +65,45 @@ namespace MelbeNor.Tests
             Assert.False(ok);
             xls.Quit();
             Assert.Equal(10000, Value("201", TestEnv.App<MstMtnApp>().GetBaseAnalyItemDtl("BASITM-29", PJ)));
+        }
+
+        [Fact]
+        public void InputSheetSavedAgainKeepsTheRowsOfLaterStepsAndDeletesTheItemsDeletedOnIt()
+        {
+            TestEnv.Setup();
+            TestData.NewProjectWithActuals(PJ, PERIOD);
+            // 組替 広告宣伝費→労務費、固変 給料手当→荷造運賃、修正 借方 荷造運賃 / 貸方 未払金（荷造運賃・未払金はシートに無い）
+            RecombineApp rcb = TestEnv.App<RecombineApp>();
+            Assert.True(rcb.SaveData(Exchange(rcb, "242", "232", true), new ItemRecombineInfo(PJ)));
+            FixVarExchgApp fix = TestEnv.App<FixVarExchgApp>();
+            ItemRecombineInfo fixInfo = Exchange(fix, "241", "243", false);
+            fixInfo.UpdateAmountAt(PERIOD, 0, 600);
+            Assert.True(fix.SaveData(fixInfo, new ItemRecombineInfo(PJ)));
+            AmountMdyApp mdy = TestEnv.App<AmountMdyApp>();
+            AmountMdyInfo mdyInfo = new AmountMdyInfo(PJ);
+            mdyInfo.AddRecombineInfo(PERIOD, MdyItem(mdy, "243", 1, 120), MdyItem(mdy, "155", 0, 120));
+            Assert.True(mdy.SaveData(mdyInfo, new AmountMdyInfo(PJ)));
+
+            // 入力シートを開き直し、現金及び預金を変えて広告宣伝費を Del にし、確定する（HlpInpSheetSetter.ConfirmSetting の手順）
+            InputSheetApp app = TestEnv.App<InputSheetApp>();
+            ExcelApp xls;
+            Excel.Worksheet sht = OpenInputSheet(out xls);
+            app.RefreshInputSheet(sht, PJ, PERIOD, PERIOD, "");
+            Cell(sht, RowOf(sht, "101/00"), 6).Value = 9999;
+            Cell(sht, RowOf(sht, "242/00"), 6).Value = "Del";
+            bool ok = false;
+            TestEnv.CloseDialogs(() => ok = app.CheckInputData(sht) && app.SaveInputData(sht, PJ));
+            xls.Quit();
+
+            Assert.True(ok);
+            Assert.Equal(9999, Value("101", TestEnv.App<MstMtnApp>().GetBaseAnalyItemDtl("BASITM-01", PJ)));
+            Assert.Equal(1, TestEnv.App<FixVarExchgApp>().GetProjectRecombineItems(PJ, PERIOD).GetCount(PERIOD));
+            AmountMdyInfo storedMdy = TestEnv.App<AmountMdyApp>().GetAmountMdyItems(PJ, PERIOD);
+            Assert.Equal(1, storedMdy.GetCount(PERIOD));
+            Assert.Equal("155", storedMdy.GetCerditItemAt(PERIOD, 0).ItemCd);
+            // シートで消した科目は組替の行とともに消える
+            Assert.Equal(0, TestEnv.App<RecombineApp>().GetProjectRecombineItems(PJ, PERIOD).GetCount(PERIOD));
+            Assert.Equal(double.NaN, Value("242", TestEnv.App<MstMtnApp>().GetBaseAnalyItemDtl("BASITM-41", PJ)));
         }
 
         [Fact]
@@ -175,12 +214,12 @@ namespace MelbeNor.Tests
             }
         }
 
-        private static ItemRecombineInfo Exchange(BaseRecombineApl app, string srcCd, string destCd, bool takeOverAmount)
+        internal static ItemRecombineInfo Exchange(BaseRecombineApl app, string srcCd, string destCd, bool takeOverAmount, string pj = PJ)
         {
-            ItemRecombineInfo info = new ItemRecombineInfo(PJ);
-            info.AddSrcItem(PERIOD, app.GetSrcItem(PJ, PERIOD, srcCd, "00"));
+            ItemRecombineInfo info = new ItemRecombineInfo(pj);
+            info.AddSrcItem(PERIOD, app.GetSrcItem(pj, PERIOD, srcCd, "00"));
             ItemInfo src = info.GetSrcItemAt(PERIOD, 0);
-            ItemInfo dest = app.GetDestItem(PJ, PERIOD, src, new ItemInfo { ItemCd = destCd, SubCd = "00" });
+            ItemInfo dest = app.GetDestItem(pj, PERIOD, src, new ItemInfo { ItemCd = destCd, SubCd = "00" });
             if (takeOverAmount)
             {
                 dest.ItemValue = src.ItemValue;
@@ -189,17 +228,17 @@ namespace MelbeNor.Tests
             return info;
         }
 
-        private static ItemInfo MdyItem(AmountMdyApp app, string itemCd, int refNo, double amount)
+        internal static ItemInfo MdyItem(AmountMdyApp app, string itemCd, int refNo, double amount, string pj = PJ)
         {
-            ItemInfo item = app.GetAmountMdyItemInfo(PJ, PERIOD, new ItemInfo { ItemCd = itemCd, SubCd = "00" });
+            ItemInfo item = app.GetAmountMdyItemInfo(pj, PERIOD, new ItemInfo { ItemCd = itemCd, SubCd = "00" });
             item.RefNo = refNo;
             item.ItemValue = amount;
             return item;
         }
 
-        private static ItemInfo AdjItem(AmountAdjApp app, string itemCd, int refNo, double amount)
+        internal static ItemInfo AdjItem(AmountAdjApp app, string itemCd, int refNo, double amount, string pj = PJ)
         {
-            ItemInfo item = app.GetAdjItemInfo(PJ, PERIOD, new ItemInfo { ItemCd = itemCd, SubCd = "00" });
+            ItemInfo item = app.GetAdjItemInfo(pj, PERIOD, new ItemInfo { ItemCd = itemCd, SubCd = "00" });
             item.RefNo = refNo;
             item.ItemValue = amount;
             return item;

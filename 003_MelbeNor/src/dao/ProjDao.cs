@@ -94,13 +94,13 @@ namespace MelbeNor.dao
 
           // Each record's ITEM_VALUE_KEY is removed from five child tables; T_ITEM_MDY_AMOUNT is
           // cleared twice, by credit and by debit key.
+          sqlParam2 = new List<SqlParam>();
           sqlParam2.Add(new SqlParam("TABLE_NAME", "T_ADJ_VALUE", "N", true));
           sqlParam2.Add(new SqlParam("KEY_NAME", "ITEM_VALUE_KEY", "N", true));
           sqlParam2.Add(new SqlParam("VAL", temp["ITEM_VALUE_KEY"].ToString(), "N", true));
           ExecuteUpdate("delete_table_rec", sqlParam2);
 
-          // A fresh list for every delete; the first list of each loop pass reuses the last one
-          // from the previous pass, which was replaced, so it does not grow.
+          // A fresh list for every delete; SqlCreator takes the first parameter of a name.
           sqlParam2 = new List<SqlParam>();
           sqlParam2.Add(new SqlParam("TABLE_NAME", "T_ITEM_FIX_VAR_EXCHG", "N", true));
           sqlParam2.Add(new SqlParam("KEY_NAME", "ITEM_VALUE_KEY", "N", true));

@@ -98,11 +98,17 @@ namespace MelbeNor.mitenix {
                 PeriodItems oldPeriodItems = oldPeriods.GetPeriodItems(periodItems.PeriodTo);
 
 
-                // Items that were stored before but are no longer present are deleted, so a
-                // removed entry does not survive the save.
+                // Items that the sheet shows (CRT_BY_PG "2") and that were stored before but are no
+                // longer present are deleted, so a removed entry does not survive the save. Items that
+                // the later steps registered are not on the sheet and stay.
                 if (oldPeriodItems != null) {
                     //削除対象の科目を取得する
                     PeriodItems diffItems = oldPeriodItems.GetDiffItems(periodItems);
+                    foreach (string cd in diffItems.ListItemCode()) {
+                        if (!diffItems.GetAccountItem(cd).IsCreatedByProgram()) {
+                            diffItems.RemoveItem(cd);
+                        }
+                    }
 
                     //差分を削除る
                     dao.DeletePeriod(key, diffItems);
