@@ -109,11 +109,10 @@ namespace MelbeNor.frm
             // 
             // _lblPjName
             // 
-            this._lblPjName.AutoSize = true;
             this._lblPjName.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this._lblPjName.Location = new System.Drawing.Point(104, 9);
             this._lblPjName.Name = "_lblPjName";
-            this._lblPjName.Size = new System.Drawing.Size(37, 14);
+            this._lblPjName.Size = new System.Drawing.Size(300, 18);
             this._lblPjName.TabIndex = 2;
             this._lblPjName.Text = "label2";
             // 

@@ -95,11 +95,10 @@ namespace MelbeNor.frm.mc
             // 
             // _lblPjName
             // 
-            this._lblPjName.AutoSize = true;
             this._lblPjName.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this._lblPjName.Location = new System.Drawing.Point(128, 9);
             this._lblPjName.Name = "_lblPjName";
-            this._lblPjName.Size = new System.Drawing.Size(37, 14);
+            this._lblPjName.Size = new System.Drawing.Size(300, 18);
             this._lblPjName.TabIndex = 2;
             // 
             // label4
@@ -113,11 +112,10 @@ namespace MelbeNor.frm.mc
             // 
             // _lblSimName
             // 
-            this._lblSimName.AutoSize = true;
             this._lblSimName.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this._lblSimName.Location = new System.Drawing.Point(128, 33);
             this._lblSimName.Name = "_lblSimName";
-            this._lblSimName.Size = new System.Drawing.Size(37, 14);
+            this._lblSimName.Size = new System.Drawing.Size(300, 18);
             this._lblSimName.TabIndex = 4;
             // 
             // label2
