@@ -1,10 +1,9 @@
 // Excel の画面の代わり: Application.Visible = true で開く素朴なウィンドウ。表示中のシートごとのタブに、セルを
 // DataGridView で並べる。選んだセルが ActiveCell になり、打ち込んだ値はシートに書き込まれる。Excel と同じく
-// プログラムの画面とは別に動く (専用のスレッド) ので、プログラムのダイアログが開いていても操作できる。
+// プログラムのダイアログが開いていても操作できる。
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using OfficeOpenXml;
 
@@ -39,7 +38,7 @@ namespace Microsoft.Office.Interop.Excel
                 }
             };
             Build();
-            // Mono はモーダルダイアログの間、ほかのスレッドのウィンドウまで無効にする (.NET は同じスレッドだけ)。
+            // モーダルダイアログの間はほかのウィンドウが無効にされる。
             // Excel の画面はダイアログ中も操作できるので、無効にされたら有効に戻す (子のウィンドウも無効にされるので全部)
             var xplat = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI");
             if (xplat != null)
@@ -74,26 +73,13 @@ namespace Microsoft.Office.Interop.Excel
             var w = app.Window;
             if (visible && w == null)
             {
-                var ready = new ManualResetEvent(false);
-                var t = new Thread(() =>
-                {
-                    var win = new XlWindow(app);
-                    win.Load += (s, e) =>
-                    {
-                        app.Window = win;
-                        ready.Set();
-                    };
-                    System.Windows.Forms.Application.Run(win);
-                });
-                t.SetApartmentState(ApartmentState.STA);
-                t.IsBackground = true;
-                t.Start();
-                ready.WaitOne();
+                app.Window = new XlWindow(app);
+                app.Window.Show();
             }
             else if (!visible && w != null)
             {
                 app.Window = null;
-                w.Invoke((Action)w.Close);
+                w.Close();
             }
             else if (w != null)
             {
@@ -101,7 +87,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        // シートの変更・アクティブセルの移動を画面に映す
+        // シートの変更・アクティブセルの移動を画面に映す (グリッドが値を書き込んでいる最中には作り直さず、今の処理の後で)
         internal static void Sync(ApplicationClass app)
         {
             var w = app.Window;
@@ -168,8 +154,16 @@ namespace Microsoft.Office.Interop.Excel
                 g.Rows[r].HeaderCell.Value = (r + 1).ToString();
             }
             g.CellValueNeeded += (s, e) => e.Value = new RangeClass(sh, e.RowIndex + 1, e.ColumnIndex + 1, e.RowIndex + 1, e.ColumnIndex + 1).Text;
-            g.CellValuePushed += (s, e) => new RangeClass(sh, e.RowIndex + 1, e.ColumnIndex + 1, e.RowIndex + 1, e.ColumnIndex + 1).Value = Convert.ToString(e.Value);
-            // ほかのスレッドの画面が動いている間は、クリックしても入力のフォーカスが移らないので、自分で移す
+            // 打ち込んでいない編集 (今のセルをもう一度クリックしただけ) は何も書かない。その間にプログラムが書いた値を消さない
+            g.CellValuePushed += (s, e) =>
+            {
+                var ed = g.EditingControl as IDataGridViewEditingControl;
+                if (ed == null || ed.EditingControlValueChanged)
+                {
+                    new RangeClass(sh, e.RowIndex + 1, e.ColumnIndex + 1, e.RowIndex + 1, e.ColumnIndex + 1).Value = Convert.ToString(e.Value);
+                }
+            };
+            // プログラムのダイアログが開いている間は、クリックしても入力のフォーカスが移らないので、自分で移す
             var focus = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUI")
                 .GetMethod("SetFocus", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
             g.MouseDown += (s, e) => focus.Invoke(null, new object[] { g.Handle });
