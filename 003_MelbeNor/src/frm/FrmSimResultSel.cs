@@ -124,8 +124,6 @@ namespace MelbeNor.frm
         /// </summary>
         private bool CreateA6Book()
         {
-            // 保存すると SheetsFilePath は保存先に変わるため、作成のたびにプロジェクトフォルダの計算書を指す
-            _pjInfo.SheetsFilePath = Path.Combine(_pjInfo.ProjectRootPath, _pjInfo.ProjectName + "_" + CommonConst.REPORT_FILE_A6);
             ReptA6App appA6 = (ReptA6App)AppLogicFactory.GetInstance("MelbeNor", "MelbeNor.app.ReptA6App");
             ReportInfo repInfo = new ReportInfo();
             repInfo.ReptName = "A6";
@@ -137,6 +135,8 @@ namespace MelbeNor.frm
             repInfo.UnitName = _pjInfo.UnitName;
             repInfo.ReportFileName = CommonConst.REPORT_FILE_A6;
             repInfo.ReportSheets = CommonConst.getSheetsA6();
+            // 保存すると SheetsFilePath は保存先に変わるため、作成のたびにプロジェクトフォルダの計算書を指す
+            _pjInfo.SheetsFilePath = appA6.GetReportFilePath(repInfo);
             appA6.SetupReportInfo(ref repInfo);
             if (repInfo.ToPeriodList.Count < 2)
             {
