@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using SOLDEVIA.AppLogic;
 using SOLDEVIA.Environment;
@@ -25,7 +27,19 @@ namespace MelbeNor
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            // 閉じた後も破棄されていないダイアログやメッセージボックスは、終了時にファイナライザが順不同で破棄し、
+            // 先に破棄されたフォントでレイアウトして落ちる。表示したフォームを覚えておき、終了時にUIスレッドで破棄する
+            HashSet<Form> shown = new HashSet<Form>();
+            Application.Idle += (s, e) => shown.UnionWith(Application.OpenForms.Cast<Form>());
+            Form1 main = new Form1();
+            main.FormClosed += (s, e) =>
+            {
+                foreach (Form f in shown.Where(f => f != main && !f.Visible && !f.IsDisposed).ToList())
+                {
+                    f.Dispose();
+                }
+            };
+            Application.Run(main);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly ApplicationClass _app;
         private readonly TabControl _tabs = new TabControl { Dock = DockStyle.Fill };
+        private readonly System.Windows.Forms.Timer _timer = new System.Windows.Forms.Timer { Interval = 300 };
 
         private XlWindow(ApplicationClass app)
         {
@@ -32,6 +33,7 @@ namespace Microsoft.Office.Interop.Excel
             };
             FormClosed += (s, e) =>
             {
+                _timer.Dispose();
                 if (_app.Window == this)
                 {
                     _app.Window = null;
@@ -44,7 +46,7 @@ namespace Microsoft.Office.Interop.Excel
             if (xplat != null)
             {
                 var flags = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
-                var timer = new System.Windows.Forms.Timer { Interval = 300, Enabled = true };
+                _timer.Enabled = true;
                 Action<Control> enable = null;
                 enable = c =>
                 {
@@ -57,7 +59,7 @@ namespace Microsoft.Office.Interop.Excel
                         enable(k);
                     }
                 };
-                timer.Tick += (s, e) =>
+                _timer.Tick += (s, e) =>
                 {
                     if (!Enabled)
                     {
