@@ -109,7 +109,7 @@ namespace SOLDEVIA.Environment
 		public ActionInfo GetActionInfo(string actionId, string actionName)
 		{
 			// Null arguments throw here, outside the try; an unknown key returns null.
-			var key = actionId.Trim() + ":" + actionName.Trim();
+			var key = actionId.ToLower().Trim() + ":" + actionName.Trim();
 			try
 			{
 				return (ActionInfo)_actions[key];
