@@ -41,7 +41,7 @@ namespace SOLDEVIA.Environment
                     iIdxFrom = iIdx + 5;        // skip the 'where' keyword
                 }
             }
-            iIdx = findStrRev(strTargetFrom, "and", System.StringComparison.OrdinalIgnoreCase);
+            iIdx = findWord(strTargetFrom, "and", true);
             if (iIdx > 0)
             {
                 if (iIdxFrom < 0 || iIdxFrom < iIdx)
@@ -49,7 +49,7 @@ namespace SOLDEVIA.Environment
                     iIdxFrom = iIdx;
                 }
             }
-            iIdx = findStrRev(strTargetFrom, "or", System.StringComparison.OrdinalIgnoreCase);
+            iIdx = findWord(strTargetFrom, "or", true);
             if (iIdx > 0)
             {
                 if (iIdxFrom < 0 || iIdxFrom < iIdx)
@@ -67,9 +67,9 @@ namespace SOLDEVIA.Environment
             iIdx = findRightParentheses(strTargetTo, 0);
             if (iIdx >= 0)
             {
-                iIdxTo = iIdx - 1;
+                iIdxTo = iIdx;
             }
-            iIdx = findStr(strTargetTo, "and", System.StringComparison.OrdinalIgnoreCase);
+            iIdx = findWord(strTargetTo, "and", false);
             if (iIdx >= 0)
             {
                 if (iIdxTo < 0 || iIdxTo > iIdx)
@@ -77,7 +77,15 @@ namespace SOLDEVIA.Environment
                     iIdxTo = iIdx;
                 }
             }
-            iIdx = findStr(strTargetTo, "or", System.StringComparison.OrdinalIgnoreCase);
+            iIdx = findWord(strTargetTo, "or", false);
+            if (iIdx >= 0)
+            {
+                if (iIdxTo < 0 || iIdxTo > iIdx)
+                {
+                    iIdxTo = iIdx;
+                }
+            }
+            iIdx = findWord(strTargetTo, "order", false);
             if (iIdx >= 0)
             {
                 if (iIdxTo < 0 || iIdxTo > iIdx)
@@ -87,7 +95,7 @@ namespace SOLDEVIA.Environment
             }
             if (iIdxTo < 0)
             {
-                iIdxTo = strTargetTo.Length - 1;
+                iIdxTo = strTargetTo.Length;
             }
 
             iIdxTo = iStartPos + iIdxTo;
@@ -182,18 +190,31 @@ namespace SOLDEVIA.Environment
                 bool bResult = getTokenPos(strResult, iPos1, ref iFrom, ref iTo);
                 if (bResult)
                 {
-                    if (iTo == strResult.Length - 1)
+                    if (iTo >= strResult.Length)
                     {
                         strResult = strResult.Substring(0, iFrom);
 
                     }
                     else
                     {
-                        strResult = strResult.Substring(0, iFrom) + strResult.Substring(iTo);
+                        string strRest = strResult.Substring(iTo);
+                        string strDel = strResult.Substring(iFrom, iTo - iFrom).TrimStart();
+                        if (findWord(strDel, "and", false) != 0 && findWord(strDel, "or", false) != 0)
+                        {
+                            if (findWord(strRest, "and", false) == 0)
+                            {
+                                strRest = strRest.Substring(3);
+                            }
+                            else if (findWord(strRest, "or", false) == 0)
+                            {
+                                strRest = strRest.Substring(2);
+                            }
+                        }
+                        strResult = strResult.Substring(0, iFrom) + strRest;
                     }
                 }
 
-                iPos1 = findStr(strResult, "{@", System.StringComparison.Ordinal);
+                iPos1 = bResult ? findStr(strResult, "{@", System.StringComparison.Ordinal) : strResult.IndexOf("{@", iPos1 + 2, System.StringComparison.Ordinal);
 
 
             }
@@ -260,6 +281,25 @@ namespace SOLDEVIA.Environment
             }
             strRslt = p1.LastIndexOf(p2, comp);
             return strRslt;
+        }
+
+        private int findWord(string p1, string p2, bool bRev)
+        {
+            int iResult = -1;
+            for (int i = 0; i + p2.Length <= p1.Length; i++)
+            {
+                if (string.Compare(p1, i, p2, 0, p2.Length, System.StringComparison.OrdinalIgnoreCase) == 0
+                    && (i == 0 || !(char.IsLetterOrDigit(p1[i - 1]) || p1[i - 1] == '_'))
+                    && (i + p2.Length == p1.Length || !(char.IsLetterOrDigit(p1[i + p2.Length]) || p1[i + p2.Length] == '_')))
+                {
+                    iResult = i;
+                    if (!bRev)
+                    {
+                        break;
+                    }
+                }
+            }
+            return iResult;
         }
         
     }
