@@ -63,6 +63,12 @@ namespace MelbeNor.Tests
             Cell(sht, RowOf(sht, "201/00"), 6).Value = "abc";
             TestEnv.CloseDialogs(() => ok = app.SaveInputData(sht, PJ));
             Assert.False(ok);
+
+            // 文字列書式でない期末年月の行に年月を打つと、Excel は日付にする：保存されない
+            Cell(sht, RowOf(sht, "201/00"), 6).Value = 12000;
+            Cell(sht, 3, 6).Value = new System.DateTime(2013, 3, 1);
+            TestEnv.CloseDialogs(() => ok = app.SaveInputData(sht, PJ));
+            Assert.False(ok);
             xls.Quit();
             Assert.Equal(10000, Value("201", TestEnv.App<MstMtnApp>().GetBaseAnalyItemDtl("BASITM-29", PJ)));
         }

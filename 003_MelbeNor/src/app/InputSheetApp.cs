@@ -35,8 +35,8 @@ namespace MelbeNor.app
             }
             catch (Exception e)
             {
-                EndTransaction();
-                return;
+                RollbackTranscation();
+                throw;
             }
         }
 
@@ -284,8 +284,8 @@ namespace MelbeNor.app
                     errMsg = errMsg + "実効税率欄に数字を入力してください。\n";
                 }
                 //check year info
-                String fromYear = (String)sht.Cells[2, col].Value;
-                String toYear = (String)sht.Cells[3, col].Value;
+                String fromYear = sht.Cells[2, col].Value as String;
+                String toYear = sht.Cells[3, col].Value as String;
                 if (fromYear == null || toYear == null)
                 {
                     errMsg = errMsg + "決算期の開始年月と終了年月を入力してください。";
