@@ -100,7 +100,7 @@ namespace MelbeNor.app
                     lnol = o.ToString();
             }
             sql += ")";
-            int retry = 0;
+            int retry = 4;
             string currentSql = "";
 
             try
