@@ -31,8 +31,8 @@ namespace MelbeNor.app
         public void SetProcStatus( String pjName, String status) 
         {
             ProjProcesser mitenix = (ProjProcesser)base.CreateMitenixInstance(typeof(ProjProcesser));
-            // The transaction ends on both success and failure, so an error from setting the
-            // status is swallowed and the caller is not told.
+            // The transaction ends on both success and failure, and an error from setting the
+            // status is passed on to the caller.
             base.BeginTransaction();
             try
             {
@@ -42,7 +42,7 @@ namespace MelbeNor.app
             catch (Exception )
             {
                 base.EndTransaction();
-
+                throw;
             }
 
         }
