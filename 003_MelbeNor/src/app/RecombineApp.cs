@@ -21,10 +21,19 @@ namespace MelbeNor.app
 
 			//トランザクション開始
 			BeginTransaction();
-			//データ削除
-			mitenix.DeleteRecombinedData(delInfo);
-			//データ更新
-			bool ret = mitenix.SaveData(recombInfo);
+			bool ret;
+			try
+			{
+				//データ削除
+				mitenix.DeleteRecombinedData(delInfo);
+				//データ更新
+				ret = mitenix.SaveData(recombInfo);
+			}
+			catch
+			{
+				RollbackTranscation();
+				throw;
+			}
 
 			//トランザクション終了
 			if (ret)
