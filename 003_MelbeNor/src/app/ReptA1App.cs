@@ -54,6 +54,7 @@ namespace MelbeNor.app
       {
         xlsBook.Application.EnableEvents = true;
         this._xlsApp.Quit();
+        throw;
       }
     }
 
