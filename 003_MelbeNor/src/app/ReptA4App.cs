@@ -217,9 +217,10 @@ namespace MelbeNor.app
                 }
    
                 // Row 20 is read after the first block was shortened, so it points at whatever the
-                // shift-up has moved there. delRTo carries over from the first scan if row 20 is
-                // empty.
+                // shift-up has moved there. delRTo is reset to 20 before the scan, so an empty
+                // row 20 clears only that single row.
                 delRFrom = 20;
+                delRTo = 20;
                 for (int i = delRFrom; sheet.Cells[i, 3].Value != null; i++)
                 {
                     delRTo = i;
@@ -314,7 +315,7 @@ namespace MelbeNor.app
             rownum++;
             for (int i = 0; i < basItmCd.Count; i++)
             {
-                a4_2_1Sheet.PrtSheetRow(rownum, basItmCd[i], plData);
+                a4_2_1Sheet.PrtSheetRow(rownum, basItmCd[i], wc1ComlData2);
                 rownum++;
             }
             base.EndTransaction();
