@@ -177,14 +177,14 @@ namespace MelbeNor.app
 						string savePath = "";
 						// The workbook is moved into SimResults\<simName>\ unless its parent
 						// folder is already named after this simulation; in that case the save
-						// path becomes the existing file path itself.
+						// path is the folder that already holds it and the workbook stays there.
 						if (destPath.Length == 0 || !destPath.Equals(simName))
 						{
 								savePath = fileName + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
-								savePath = pjInfo.SheetsFilePath;
+								savePath = System.IO.Path.GetDirectoryName(pjInfo.SheetsFilePath) + System.IO.Path.DirectorySeparatorChar;
 						}
 
 						this.BeginTransaction();
@@ -201,17 +201,21 @@ namespace MelbeNor.app
 								// File work happens only after both database inserts succeed, but
 								// before commit; a failure here throws with the transaction still
 								// open.
+								bool isSameFile = (savePath + folderName).Equals(pjInfo.SheetsFilePath, StringComparison.OrdinalIgnoreCase);
 								if (!System.IO.Directory.Exists(savePath))
 								{
 										ProjectPathUtil.CreateFolder(savePath);
 								}
-								else
+								else if (!isSameFile)
 								{
 										System.IO.File.Delete(savePath + folderName);
 								}
 								// Excelファイルを保存先へ移動する
-								System.IO.File.Copy(pjInfo.SheetsFilePath, savePath + folderName);
-								System.IO.File.Delete(pjInfo.SheetsFilePath);
+								if (!isSameFile)
+								{
+										System.IO.File.Copy(pjInfo.SheetsFilePath, savePath + folderName);
+										System.IO.File.Delete(pjInfo.SheetsFilePath);
+								}
 								// The caller's PjInfo is updated in place, so the caller sees the
 								// new workbook location after a successful insert.
 								pjInfo.SheetsFilePath = savePath + folderName;
