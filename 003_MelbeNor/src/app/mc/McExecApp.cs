@@ -253,8 +253,8 @@ namespace MelbeNor.app.mc
                         // The rate is the ratio of this cell to its left neighbour. Example: 10
                         // then 12 gives a rate of 1.2. A zero neighbour gives a rate of 1.0, which
                         // avoids dividing by zero.
-                        double deno = formulaRange1.Cells[i, j - 1].Value;
-                        double nume = formulaRange1.Cells[i, j].Value;
+                        double deno = Convert.ToDouble( (object)formulaRange1.Cells[i, j - 1].Value );
+                        double nume = Convert.ToDouble( (object)formulaRange1.Cells[i, j].Value );
                         double rate = 1.0;
                         if ( deno != 0 )
                         {
@@ -316,7 +316,7 @@ namespace MelbeNor.app.mc
                         int targetRowNo = inputRange1a6NoStartRow + calRowNo - 1;
                         Range formulaRange = sht.Range[sht.Cells[targetRowNo, 6], sht.Cells[targetRowNo, 9]];
 
-                        object[,] backupValue = formulaRange.Value2;
+                        object[,] backupValue = formulaRange.Formula;
                         double backupValue1 = inputs[j].Value[i];
                         // Each following cell is the previous one times its rate, so the stored
                         // ratios between neighbouring cells carry over to the new sampled value.
@@ -325,10 +325,17 @@ namespace MelbeNor.app.mc
                             // The rate is taken from cell k of the row, but at index k. Each cell
                             // stores its rate at its own column index minus one, which is k, so
                             // the two line up.
-                            backupValue1 = backupValue1 * paramCalMethodList[calRowNo - 1, k].GetrateAt( k );
-                            backupValue[1, k] = backupValue1;
+                            if ( paramCalMethodList[calRowNo - 1, k].NeedToCal )
+                            {
+                                backupValue1 = backupValue1 * paramCalMethodList[calRowNo - 1, k].GetrateAt( k );
+                                backupValue[1, k] = backupValue1;
+                            }
+                            else
+                            {
+                                backupValue1 = Convert.ToDouble( (object)formulaRange.Cells[1, k].Value2 );
+                            }
                         }
-                        formulaRange.Value2 = backupValue;
+                        formulaRange.Formula = backupValue;
                     }
                 }
                 // All the inputs are written to column 5 in a single assignment after the row
@@ -411,7 +418,7 @@ namespace MelbeNor.app.mc
             object[,] backupValues = sht.get_Range(sht.Cells[1, 2], sht.Cells[i, 2]).Value2;
             // The scan starts at row 4 and stops at the first match. A missing number returns -1,
             // which the callers use as a row number without checking.
-            for ( int j = 4; j < i && rowIdx < 0; j++ )
+            for ( int j = 4; j <= i && rowIdx < 0; j++ )
             {
                 if ( backupValues[j, 1] != null )
                 {
