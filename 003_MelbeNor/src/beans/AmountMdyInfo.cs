@@ -151,8 +151,8 @@ namespace MelbeNor.beans
         }
 
         /// <summary>
-        /// Returns the duplicate check result: when it is true, nothing is replaced. Otherwise the
-        /// new debit item is stored and its amount is copied to the credit item.
+        /// Returns true only when the debit item was replaced: the new debit item is stored and its
+        /// amount is copied to the credit item. A duplicate replaces nothing.
         /// </summary>
         public bool UpdateSrcItem(string period, int rowNo, ItemInfo srcItem) {
             int idxData = GetDataIdx(period, rowNo);
@@ -162,7 +162,7 @@ namespace MelbeNor.beans
                 _dbtItemLst[idxData] = srcItem;
                 _crdtItemLst[idxData].ItemValue = srcItem.ItemValue;
             }
-            return ret;
+            return !ret;
         }
 
         /// <summary>
@@ -177,7 +177,7 @@ namespace MelbeNor.beans
                 _crdtItemLst[rowNo] = destItem;
                 _crdtItemLst[rowNo].ItemValue = _dbtItemLst[rowNo].ItemValue;
             }
-            return ret;
+            return !ret;
         }
 
 
@@ -229,13 +229,13 @@ namespace MelbeNor.beans
         public string GetComment1At(string period, int rowNo) {
             int idxData = GetDataIdx(period, rowNo);
             if (idxData < 0) return null;
-            return _crdtItemLst[idxData].Comment;
+            return _dbtItemLst[idxData].Comment;
         }
 
         public string GetComment2At(string period, int rowNo) {
             int idxData = GetDataIdx(period, rowNo);
             if (idxData < 0) return null;
-            return _crdtItemLst[idxData].Comment2;
+            return _dbtItemLst[idxData].Comment2;
         }
 
         /// <summary>
