@@ -36,6 +36,12 @@ namespace MelbeNor.beans {
 				_seqIdx.Remove(adj);
 				_seqIdx.Add(adj, name);
 			}
+			foreach( string key in new List<string>(_seqIdx.Keys) ) {
+				int n = key.IndexOf("-");
+				if( n > 0 && adj.Equals(key.Substring(n + 1)) ) {
+					_seqIdx[key] = name;
+				}
+			}
 		}
 
 		/// <summary>
