@@ -133,6 +133,14 @@ namespace MelbeNor.Tests
             Assert.Equal(500, stored.GetDestItemAt(PERIOD, 0).ItemValue);
             Assert.Equal(1500, stored.GetSrcItemAt(PERIOD, 0).ItemValue);
             Assert.Equal("memo", stored.GetCommentAt(PERIOD, 0));
+
+            // 全額を組み替えた給料手当にもう一行足すと、残りは元の金額に戻らずマイナスになる
+            ItemRecombineInfo twice = Exchange(app, "241", "232", true);
+            twice.AddSrcItem(PERIOD, app.GetSrcItem(PJ, PERIOD, "241", "00"));
+            twice.UpdateDestItem(PERIOD, 1, app.GetDestItem(PJ, PERIOD, twice.GetSrcItemAt(PERIOD, 1), new ItemInfo { ItemCd = "233", SubCd = "00" }));
+            twice.UpdateAmountAt(PERIOD, 1, 500);
+            Assert.Equal(0, twice.GetSrcItemAt(PERIOD, 0).ItemValue);
+            Assert.Equal(-500, twice.GetSrcItemAt(PERIOD, 1).ItemValue);
         }
 
         [Fact]

@@ -250,7 +250,7 @@ namespace MelbeNor.beans
         /// <summary>
         /// Walks the item's rows in list order, so each row's remaining value is the previous row's
         /// remainder minus its destination amount. Example: original 100, destinations 30 and 20
-        /// give 70 then 50. A remainder of exactly 0 restarts from the original value.
+        /// give 70 then 50. The first row starts from the original value.
         /// </summary>
         private void RefreshBalance(string period, ItemInfo item)
         {
@@ -260,15 +260,17 @@ namespace MelbeNor.beans
             }
 
             double pre = 0;
+            bool first = true;
             //代入後の金額を再計算する
             for (int i = 0; i < this._srcItemLst.Count; i++)
             {
                 if (period.Equals(this._periodLst[i])
                     && item.Equals(this._srcItemLst[i]))
                 {
-                    if (pre == 0)
+                    if (first)
                     {
                         pre = this._srcItemLst[i].ItemOrgVal;
+                        first = false;
                     }
                     this._srcItemLst[i].ItemValue = pre - this._destItemLst[i].ItemValue;
                     pre = this._srcItemLst[i].ItemValue;
@@ -290,8 +292,8 @@ namespace MelbeNor.beans
             }
 
             //重複しているか
-            bool noDup = this.IsDuplicate(_periodLst[dataNo], srcItem, this._destItemLst[dataNo]);
-            if (!noDup)
+            bool noDup = !this.IsDuplicate(_periodLst[dataNo], srcItem, this._destItemLst[dataNo]);
+            if (noDup)
             {
                 //重複ないとき
                 noDup = CheckBalance(srcItem, period, rowNo);
@@ -332,7 +334,7 @@ namespace MelbeNor.beans
                     RefreshBalance(_periodLst[dataNo], _srcItemLst[dataNo]);
             }
 
-            return noDup;
+            return !noDup;
         }
 
         public bool UpdateDestItemDirect(int rowNo, ItemInfo destItem)
@@ -350,7 +352,7 @@ namespace MelbeNor.beans
                 //代入後の金額を再計算する
                 RefreshBalance(_periodLst[rowNo], _srcItemLst[rowNo]);
             }
-            return noDup;
+            return !noDup;
         }
 
         /// <summary>
