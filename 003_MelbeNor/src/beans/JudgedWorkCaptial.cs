@@ -203,27 +203,27 @@ namespace MelbeNor.beans
                 // 「Ⅲ.調整後運転資本」の次の行が「売掛金」
                 startRow++;
                 // 列No.10の値を一括取得した配列から読み取る。
-                double.TryParse(vals[startRow, 10].ToString(), out  _accountsReceivable);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _accountsReceivable);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _Inventory);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _Inventory);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _otherCurrentAssets);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _otherCurrentAssets);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _tradePayables);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _tradePayables);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _accruedLliability);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _accruedLliability);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _otherLiabilities);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _otherLiabilities);
 
                 // Sales sit 7 rows below the last liability. For example, with the heading on row
                 // 10 the liability is on row 16 and sales are read from row 23, then cost of sales
                 // from row 24.
                 startRow += 7;
-                // An empty cell gives null, and ToString then throws; unparsable text leaves 0.
+                // An empty cell or unparsable text leaves 0.
                 // Rows beyond the used range throw an index error.
-                double.TryParse(vals[startRow, 10].ToString(), out _amountOfSales);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out _amountOfSales);
                 startRow++;
-                double.TryParse(vals[startRow, 10].ToString(), out  _costOfSales);
+                double.TryParse(Convert.ToString(vals[startRow, 10]), out  _costOfSales);
             }
         }
     }
