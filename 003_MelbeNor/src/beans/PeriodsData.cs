@@ -122,7 +122,7 @@ namespace MelbeNor.beans
                     double val = pi.GetAccountItemValue(codes[j]);
                     // 同じ勘定科目がある場合は、値を合計減算する
                     // 勘定科目が存在しない場合は新規追加
-                    SumAccountItem(periods[i], periods[i],codes[j],val);
+                    SumAccountItem(pi.PeriodFrom, periods[i],codes[j],val);
                 }
             }
         }
