@@ -539,7 +539,7 @@ namespace MelbeNor.beans {
 
         /// <summary>
         /// Sign rule by row markers: scans columns left of endCol for the marker text and rewrites
-        /// each marker with its debit/credit code, so a second run finds codes and no longer flips.
+        /// each marker with its debit/credit code, which later columns read as the same marker.
         /// </summary>
         protected double NormalizeSheetRowItemValue_1(int row, int endCol, ItemInfo item) {
             if (item == null) {
@@ -551,12 +551,12 @@ namespace MelbeNor.beans {
                 object _objTypeCellObj = sht.GetCellValue(row, c);
                 if (_objTypeCellObj != null) {
                     string _objType = _objTypeCellObj.ToString().Trim();
-                    if (_objType.Equals("貸+")) {
+                    if (_objType.Equals("貸+") || _objType.Equals("DC-CREDIT")) {
                         if (item.DebitCreditCd.Equals("DC-DEBIT")) {
                             ret = ret * -1;
                         }
                         sht.SetCellValue(row, c, "DC-CREDIT");
-                    } else if (_objType.Equals("借+")) {
+                    } else if (_objType.Equals("借+") || _objType.Equals("DC-DEBIT")) {
                         if (item.DebitCreditCd.Equals("DC-CREDIT")) {
                             ret = ret * -1;
                         }
