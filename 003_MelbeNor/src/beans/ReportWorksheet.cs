@@ -549,7 +549,8 @@ namespace MelbeNor.beans
         /// <summary>
         /// Fallback sign rule: scans the row left of endCol for a "貸+" or "借+" marker. A debit item
         /// under "貸+" or a credit item under "借+" is negated; the marker cell is then overwritten
-        /// with the matching DC code, and only the first marker is used.
+        /// with the matching DC code, which later columns read as the same marker, and only the
+        /// first marker is used.
         /// </summary>
         protected double NormalizeSheetRowItemValue_1(int row, int endCol, ItemInfo item)
         {
@@ -568,20 +569,17 @@ namespace MelbeNor.beans
                 {
                     string valObjStr = valObj.ToString().Trim();
 
-                    if (valObjStr.Equals("貸+"))
+                    if (valObjStr.Equals("貸+") || valObjStr.Equals("DC-CREDIT"))
                     {
                         if (item.DebitCreditCd.Equals("DC-DEBIT"))
                             val *= -1;
 
-                        // Rewriting the marker means a later period column in the same row no
-                        // longer finds "貸+" or "借+", so only the first printed column gets this
-                        // sign change.
                         sht.Cells[row, colIndex].Value = "DC-CREDIT";
 
                         // exit to outer for
                         break;
                     }
-                    else if (valObjStr.Equals("借+"))
+                    else if (valObjStr.Equals("借+") || valObjStr.Equals("DC-DEBIT"))
                     {
                         if (item.DebitCreditCd.Equals("DC-CREDIT"))
                             val *= -1;
@@ -652,7 +650,7 @@ namespace MelbeNor.beans
 
             // 借貸コードが取得できた場合
             // （テンプレートの借貸コードのみ考慮する）
-            string debitCreditCdOrg = GetSheetAnalysisItemDebitCreditCd(analyCd, varFixCd);
+            string debitCreditCdOrg = GetSheetAnalysisItemDebitCreditCd(analyCd, varFixCd, groupName);
             if (debitCreditCdOrg != "")
             {
                 double val = item.ItemValue;
