@@ -28,9 +28,9 @@ namespace MelbeNor.beans.mc
 			// touch the other.
 			DistriParamDef cloneData = new DistriParamDef();
             cloneData._shtId = _shtId;
-			// The parameter object is cloned through its own GetClone, so a definition whose
-			// parameters were never set cannot be cloned.
-			cloneData._paramValue = _paramValue.GetClone();
+			// The parameter object is cloned through its own GetClone; a definition whose
+			// parameters were never set keeps them unset in the clone.
+			cloneData._paramValue = _paramValue == null ? null : _paramValue.GetClone();
 			cloneData._name = _name;
 			cloneData._evalFlg = _evalFlg;
 			cloneData._rowIdx = _rowIdx;
