@@ -27,11 +27,14 @@ namespace MelbeNor.beans.mc {
         }
 
         /// <summary>
-        /// Only mean and variance are carried over. The limits and their set flags are not cloned,
-        /// so the clone is unbounded.
+        /// Mean, variance, the limits and their set flags are all carried over.
         /// </summary>
         public IfParamDistri GetClone() {
             ParamNormalDistri newPara = new ParamNormalDistri(_avg, _dev);    //分布分析モデル
+            newPara._upperLmt = _upperLmt;
+            newPara._lowLmt = _lowLmt;
+            newPara._isUpperSet = _isUpperSet;
+            newPara._isLowerSet = _isLowerSet;
             return newPara;
         }
 
