@@ -264,8 +264,8 @@ namespace MelbeNor.dao
             psLst.Add(new SqlParam("PROJ_NAME", pjName, "S", true));
 
             List<ItemInfo> itemList = new List<ItemInfo>();
-            // Duplicate rows are dropped by item code alone, and the first row returned wins. Two
-            // sub codes under the same item code therefore collapse into one entry.
+            // Duplicate rows are dropped by item code plus sub code, and the first row returned
+            // wins. Different sub codes under the same item code stay as separate entries.
             Dictionary<string, string> checkMap = new Dictionary<string, string>();
 
             DataTable dt = (DataTable)base.ExecuteQuery("get_period_data", psLst);
@@ -295,9 +295,10 @@ namespace MelbeNor.dao
                     item.CreatedByProgram = (string)rec["CRT_BY_PG"];
                 }
                 
-                if ( !checkMap.ContainsKey( item.ItemCd) ){
+                string checkKey = item.ItemCd + "/" + item.SubCd;
+                if ( !checkMap.ContainsKey( checkKey) ){
                     itemList.Add(item);
-                    checkMap.Add(item.ItemCd, item.ItemCd);
+                    checkMap.Add(checkKey, checkKey);
                 }
             }
             return itemList;
