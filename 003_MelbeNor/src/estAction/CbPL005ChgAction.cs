@@ -39,7 +39,7 @@ namespace MelbeNor.estAction
                 }
 
                 // 対象列の設定
-                cmnProcIns.InputBySalseRate(selectedIndex/*項番B欄*/, 14/*対象行の指定*/, 16/*P/Lパラメータ項目の項目列指定*/
+                canInput = cmnProcIns.InputBySalseRate(selectedIndex/*項番B欄*/, 14/*対象行の指定*/, 16/*P/Lパラメータ項目の項目列指定*/
                                     , "販売費一般管理費（その他投資関連）"/*P/Lパラメータ項目の画面表示用名称*/
                                     , 11/*P/Lパラメータ項目の項目列*/
                                     , 10/*P/Lパラメータ項目の項番B列*/, "CheckBox14");
