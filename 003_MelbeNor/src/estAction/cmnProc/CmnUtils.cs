@@ -358,7 +358,7 @@ namespace MelbeNor.estAction.cmnProc {
 
             // Data starts at row 4, and the A6 number is in column 2. The search stops at the
             // first match. A value that is not an integer is skipped.
-            for (int rCnt = 4; rCnt < paramOrgSht.UsedRange.Rows.Count && rowNo < 0; rCnt++) {
+            for (int rCnt = 4; rCnt <= paramOrgSht.UsedRange.Rows.Count && rowNo < 0; rCnt++) {
                 object numObj = paramOrgSht.Cells[rCnt, 2].Value;
                 if (numObj != null && Int32.TryParse(numObj.ToString(), out matchCd) && matchCd == itemNo) {
                     rowNo = rCnt;
