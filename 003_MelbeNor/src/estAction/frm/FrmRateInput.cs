@@ -209,20 +209,20 @@ namespace MelbeNor.estAction.frm
             m_lbl5P.Text = ConvertUtils.FmtInput(m_orgParams[5].ToString(), m_unitStr);
 
             // 分母
-            m_lblCurrDeno.Text = ConvertUtils.FmtInput(((int)m_denoList[0]).ToString(), "");
-            m_lblDeno1P.Text = ConvertUtils.FmtInput(((int)m_denoList[1]).ToString(), "");
-            m_lblDeno2P.Text = ConvertUtils.FmtInput(((int)m_denoList[2]).ToString(), "");
-            m_lblDeno3P.Text = ConvertUtils.FmtInput(((int)m_denoList[3]).ToString(), "");
-            m_lblDeno4P.Text = ConvertUtils.FmtInput(((int)m_denoList[4]).ToString(), "");
-            m_lblDeno5P.Text = ConvertUtils.FmtInput(((int)m_denoList[5]).ToString(), "");
+            m_lblCurrDeno.Text = ConvertUtils.FmtInput(m_denoList[0].ToString(), "");
+            m_lblDeno1P.Text = ConvertUtils.FmtInput(m_denoList[1].ToString(), "");
+            m_lblDeno2P.Text = ConvertUtils.FmtInput(m_denoList[2].ToString(), "");
+            m_lblDeno3P.Text = ConvertUtils.FmtInput(m_denoList[3].ToString(), "");
+            m_lblDeno4P.Text = ConvertUtils.FmtInput(m_denoList[4].ToString(), "");
+            m_lblDeno5P.Text = ConvertUtils.FmtInput(m_denoList[5].ToString(), "");
 
             // 分子
-            m_lblCurrNume.Text = ConvertUtils.FmtInput(((int)m_numeList[0]).ToString(), "");
-            m_lblNume1P.Text = ConvertUtils.FmtInput(((int)m_numeList[1]).ToString(), "");
-            m_lblNume2P.Text = ConvertUtils.FmtInput(((int)m_numeList[2]).ToString(), "");
-            m_lblNume3P.Text = ConvertUtils.FmtInput(((int)m_numeList[3]).ToString(), "");
-            m_lblNume4P.Text = ConvertUtils.FmtInput(((int)m_numeList[4]).ToString(), "");
-            m_lblNume5P.Text = ConvertUtils.FmtInput(((int)m_numeList[5]).ToString(), "");
+            m_lblCurrNume.Text = ConvertUtils.FmtInput(m_numeList[0].ToString(), "");
+            m_lblNume1P.Text = ConvertUtils.FmtInput(m_numeList[1].ToString(), "");
+            m_lblNume2P.Text = ConvertUtils.FmtInput(m_numeList[2].ToString(), "");
+            m_lblNume3P.Text = ConvertUtils.FmtInput(m_numeList[3].ToString(), "");
+            m_lblNume4P.Text = ConvertUtils.FmtInput(m_numeList[4].ToString(), "");
+            m_lblNume5P.Text = ConvertUtils.FmtInput(m_numeList[5].ToString(), "");
 
 
             // This must run after the base amount labels are filled, because RefreshNewValue
