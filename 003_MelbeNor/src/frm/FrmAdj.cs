@@ -78,7 +78,7 @@ namespace MelbeNor.frm {
             cmb.DisplayMember = "NAME";
             cmb.ValueMember = "ID";
             // Selecting index 0 requires at least one period row.
-            cmb.SelectedIndex = 0;
+            if (tbl.Rows.Count > 0) cmb.SelectedIndex = 0;
 
             // 期間ラベル
             String lblPeriod = "";
