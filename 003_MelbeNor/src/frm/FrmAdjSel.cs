@@ -452,6 +452,7 @@ namespace MelbeNor.frm
                 // Changing the source project reloads the period combo. Its SelectedIndexChanged
                 // also runs, because the flag is already false at this point.
                 this._projName = (string) this._cmbProject.SelectedValue;
+                this._adjItemList = new List<ItemInfo>();
                 //プロジェクトごとに期をセットするように変更
                 this.InitPeriodCombox(this._projName, this._cmbPeriod);
 
