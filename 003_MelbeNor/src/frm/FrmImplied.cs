@@ -87,6 +87,9 @@ namespace MelbeNor.frm
             Decimal decTarget = 0m;
             if (!Decimal.TryParse(this._txtTargetValue.Text, out decTarget))
             {
+                excelapp.Quit();
+                excelapp = null;
+                Cursor.Current = Cursors.Default;
                 return;
             }
 
