@@ -117,7 +117,10 @@ namespace MelbeNor.frm
             cmb.ValueMember = "ID";
             // This raises SelectedIndexChanged, which the handler ignores because the init guard
             // is still set.
-            cmb.SelectedIndex = 0;
+            if (table.Rows.Count > 0)
+            {
+                cmb.SelectedIndex = 0;
+            }
 
             String retVal = "";
             if (keys.Count > 0)
