@@ -150,6 +150,7 @@ namespace MelbeNor.frm.mc
             // チャート
             MemoryStream ms = new MemoryStream();
             this._tornadoChart.SaveImage(ms, ChartImageFormat.Bmp);
+            ms.Position = 0;
             Image i = Image.FromStream(ms);
 
             EXCEL.Worksheet activesheet = null;
