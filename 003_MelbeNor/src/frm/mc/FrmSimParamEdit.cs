@@ -58,7 +58,8 @@ namespace MelbeNor.frm.mc
 
         /// <summary>
         /// Tornado elements per output title, built on first request by the tornado button and
-        /// cleared after each simulation run. Outputs with the same title share one entry.
+        /// cleared after each simulation run and whenever evaluated parameters are added or removed.
+        /// Outputs with the same title share one entry.
         /// </summary>
         private Dictionary<string, List<TornadoElement>> _tornadoinfo = new Dictionary<string, List<TornadoElement>>();
 
@@ -543,6 +544,7 @@ namespace MelbeNor.frm.mc
             }
 
             this._evalItems.ClearSimResults(); // パラメータが変更されたのでクリアする。
+            this._tornadoinfo.Clear();
 
             // フォームを再表示
             this.setItemToForm();
@@ -621,6 +623,7 @@ namespace MelbeNor.frm.mc
             }
 
             this._evalItems.ClearSimResults(); // パラメータが変更されたのでクリアする。
+            this._tornadoinfo.Clear();
 
             // フォームを再表示
             this.setItemToForm();
