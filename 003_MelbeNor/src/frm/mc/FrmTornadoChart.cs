@@ -181,6 +181,7 @@ namespace MelbeNor.frm.mc
 
             MemoryStream stream = new MemoryStream();
             this._tornadoChart.SaveImage(stream, ChartImageFormat.Bmp);
+            stream.Position = 0;
 
             System.Drawing.Image image = System.Drawing.Image.FromStream(stream);
 
