@@ -873,6 +873,7 @@ namespace MelbeNor.frm.mc
 
             System.IO.MemoryStream fs = new System.IO.MemoryStream();
             evalChart.SaveImage(fs, ChartImageFormat.Bmp);
+            fs.Position = 0;
 
             // The stream is left open because GDI+ needs the source stream for as long as the
             // image is in use.
