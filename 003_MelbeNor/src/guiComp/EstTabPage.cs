@@ -589,9 +589,12 @@ namespace MelbeNor.guiComp {
             int rowNo = arg.RowIndex;
             int colNo = arg.ColumnIndex;
 
-            // This cast assumes every cell that ends an edit was built by SetSheetInfo as an
-            // IfCellContent. A plain cell that was never replaced would throw here.
-            IfCellContent textBox =(IfCellContent)absDataGrid[colNo, rowNo];
+            // Only cells built by SetSheetInfo as an IfCellContent are handled. A plain cell
+            // that was never replaced has no content and is skipped.
+            IfCellContent textBox = absDataGrid[colNo, rowNo] as IfCellContent;
+            if (textBox == null) {
+                return;
+            }
             CellContent cont= textBox.GetContent();
             String contType = cont.getContextType();
 
@@ -684,15 +687,15 @@ namespace MelbeNor.guiComp {
 
             // チェックボックスの場合は、テーブルの変更通知がないので Click イベントで値の更新を行う
             try {
-                // The sender of CellContentClick is the grid, not the cell. This cast throws, and
-                // the catch swallows it.
-                IfCellContent baseCell = (IfCellContent)sender;
+                // The sender of CellContentClick is the grid, so the clicked cell is taken from it.
+                DataGridView grid = (DataGridView)sender;
+                IfCellContent baseCell = (IfCellContent)grid[arg.ColumnIndex, arg.RowIndex];
                 CellContent cont = baseCell.GetContent();
                 if (!cont.getContextType().Equals(CellContent.TYPE_CHECKBOX)) {
                     return;
                 }
-                CheckBoxCell chkBox = (CheckBoxCell)sender;
-                cont.setContext(chkBox.Value.ToString());
+                CheckBoxCell chkBox = (CheckBoxCell)baseCell;
+                cont.setContext(chkBox.EditedFormattedValue.ToString());
                 RegChangedContent(cont);
             } catch (System.Exception ) {
                 // ここでエラーの場合は無視でよい
