@@ -344,7 +344,16 @@ namespace MelbeNor.helper
                 ItemInfo item = itemList[i];
                 // Every failure from SetItem is listed as a duplicate, and the method returns true
                 // even when no row was set.
-                bool bSetAuc = SetItem(item);
+                bool bSetAuc;
+                if (i == 0)
+                {
+                    bSetAuc = SetItem(item);
+                }
+                else
+                {
+                    bSetAuc = SetItem(this._adjItemList.Count, item);
+                    if (bSetAuc) this._bChanged = true;
+                }
 
                 if (!bSetAuc)
                 {
@@ -445,9 +454,12 @@ namespace MelbeNor.helper
 
                     if (dlgRet == DialogResult.Yes)
                     {
-                        // The result of SaveData is ignored, so a failed or cancelled save still
-                        // leads to the lists being cleared below.
-                        SaveData();
+                        // A failed or cancelled save keeps the unsaved rows and leaves the
+                        // lists as they are.
+                        if (!SaveData())
+                        {
+                            return;
+                        }
                     }
                 }
 
