@@ -177,9 +177,10 @@ namespace MelbeNor.helper {
         public bool BatchSetItem(List<ItemInfo> itemList) { 
             DataGridView gd = _recombineFrm.GetRecombineGridView();
             if (gd == null) { return false; };
-            // Unlike the single-item call this starts one past the last row; SetItem treats any
-            // row at or past the period's count as an append, so both land as new rows.
-            int rowNo = gd.Rows.Count;
+            // Like the single-item call this starts at the last row, the new-row placeholder;
+            // SetItem treats any row at or past the period's count as an append, so both land as
+            // new rows.
+            int rowNo = gd.Rows.Count - 1;
             if (gd.SelectedRows.Count > 0) { rowNo = gd.SelectedRows[0].Index; }
             bool bRet = true;
             if (itemList.Count ==0) {return false;}
