@@ -387,7 +387,8 @@ namespace MelbeNor.helper.mc
             double max=0;
             // The value in a4ToCol is the mode and also the starting min and max. A parse failure
             // leaves everything at 0 and skips the scan.
-            bool isSuccess = Double.TryParse(a4Content.GetCellContent(findRowNo, a4ToCol).getContext(), out tmpVal);
+            CellContent a4Cell = a4Content.GetCellContent(findRowNo, a4ToCol);
+            bool isSuccess = a4Cell != null && Double.TryParse(a4Cell.getContext(), out tmpVal);
             
             // 3年値の計算回転期間の最小と最大値を求める
             int col = a4ToCol - 1;
@@ -463,7 +464,10 @@ namespace MelbeNor.helper.mc
             double denominator = 0;
             GetLastColValue(96, a4Content, out denominator, out dataCol);
 
-            numberator = numberator / denominator;
+            if (denominator != 0)
+            {
+                numberator = numberator / denominator;
+            }
 
 
             // 都度の想定を含んだ分散と想定
