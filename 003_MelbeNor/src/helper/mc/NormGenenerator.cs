@@ -3,6 +3,7 @@ using System.Linq;
 using MelbeNor.constant;
 using MelbeNor.beans.mc;
 using System.Collections;
+using System.Globalization;
 
 using RDotNet;
 
@@ -41,8 +42,8 @@ namespace MelbeNor.helper.mc
             //Rの評価結果を数値配列へ変換
             String script =
                     "rnorm(" + count + ", " +
-                    "mean=" + _param.Avg + ", "   +
-                    "sd="   + _param.Dev + ")";
+                    "mean=" + Convert.ToString(_param.Avg, CultureInfo.InvariantCulture) + ", "   +
+                    "sd="   + Convert.ToString(_param.Dev, CultureInfo.InvariantCulture) + ")";
 
             // The count, mean and sd are concatenated into the R script as text, so their string
             // form must be valid R; for example count 1000, mean 5 and sd 2 give rnorm(1000,
