@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 
 using SOLDEVIA.Dao;
@@ -32,9 +33,9 @@ namespace MelbeNor.helper.mc {
         /// <returns>乱数のリスト</returns>
         public double[] getDataList(int count) {
             REngine rEngine = RSys.getREngine();
-            // The R call is built as text from count and Lambda; ToString uses the current
-            // culture, so a decimal comma in lambda would yield an invalid R expression.
-            string cmd = "rpois(" + count.ToString() + ", " + _param.Lambda().ToString() + ")";
+            // The R call is built as text from count and Lambda; ToString uses the invariant
+            // culture, so lambda is always written with a decimal point as R expects.
+            string cmd = "rpois(" + count.ToString(CultureInfo.InvariantCulture) + ", " + _param.Lambda().ToString(CultureInfo.InvariantCulture) + ")";
             // rpois yields integer counts; AsNumeric returns them as doubles to match the double[]
             // result.
             double[] result = rEngine.EagerEvaluate(cmd).AsNumeric().ToArray();
