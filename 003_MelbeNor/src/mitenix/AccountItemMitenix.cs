@@ -233,8 +233,8 @@ namespace MelbeNor.mitenix {
         private void SetPeriodDataFromReusedProject(Excel.Worksheet sht, string pjName, string periodFrom, string periodTo, string reusedPjName) {
 
             //一度、科目を表示している箇所をクリアする
-            int rows = sht.UsedRange.Rows.Count - 1;
-            // One row is subtracted from the used-range count before clearing from row 5. Rows 1-4
+            int rows = sht.UsedRange.Rows.Count;
+            // The used-range row count is the last row cleared, starting from row 5. Rows 1-4
             // (headers and the tax-rate row) are kept.
             int cols = sht.UsedRange.Columns.Count;
 
