@@ -128,8 +128,8 @@ namespace MelbeNor.mitenix
 
             // 当期(足切年度)のキーがILLEGAL_KEY＝-1の場合は未登録状態なので、登録後値の再取得を行う。（このときは計算をすると値が０になるので、未定義の状態が好ましいため）
             PeriodsData pData = aDao.GetPeriodsData(pjName, item.PeriodTo, item.PeriodTo);
-            // Matched by end period and item code only; the sub code is not part of the lookup.
-            ItemInfo matchItem = pData.Find(item.PeriodTo, item.ItemCd);
+            // Matched by end period, item code and sub code.
+            ItemInfo matchItem = pData.Find(item.PeriodTo, item.ItemCd + "/" + item.SubCd);
             if (matchItem != null)
             {
                 ret = matchItem.ItemValueKey;
