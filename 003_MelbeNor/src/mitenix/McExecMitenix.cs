@@ -36,10 +36,11 @@ namespace MelbeNor.mitenix {
                 (McResultDao)CreateDaoInstance(typeof(McResultDao));
 
             // Only a positive key counts as a created header row. For a key of 0 or less, no items
-            // are written and true is returned.
+            // are written and false is returned.
             int mc_key = mcDao.InsertMcResult(projName, simName, mcName, mcCmt,sampleCnt);
 
-            if (mc_key>0) {
+            res = mc_key > 0;
+            if (res) {
                 List<InputItem> inpItems = evalItems.GetEvalInputItems();
                 // ITEM_SEQ_NO runs on from the distribution inputs into the candidates: with 3
                 // inputs and 2 candidates, the candidates get 3 and 4.
