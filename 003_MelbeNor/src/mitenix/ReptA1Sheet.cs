@@ -167,7 +167,7 @@ namespace MelbeNor.mitenix
             List<string> listPayPeriod = pd.GetPeriodList();
 
             // データを行配列に格納・EXCELへ一括作成
-            int iPrtTmpRowNowkRow = iPrtTgtRowNo - 2;
+            int iPrtTmpRowNowkRow = iPrtTgtRowNo - 2 + Math.Max(stdNameIdx.GetPrtCodeList().Count - 1, 0);
             int rowCount = maxnumOfNum;
             int colCount = iPrtTgtColNo - periodStartColNo + 1;
             // An empty block writes nothing; item names already written above stay on the sheet.
@@ -185,10 +185,10 @@ namespace MelbeNor.mitenix
                 }
             }
 
-            // Row offsets into outputArr are taken from this base, the row two above itemRowNo,
-            // before the loop below advances iPrtTmpRowNowkRow; a name tagged ":r" by AllocRowNo
+            // Row offsets into outputArr are taken from this base, the row two above itemRowNo;
+            // a name tagged ":r" by AllocRowNo
             // lands at outputArr row r - startColIdx.
-            int startColIdx = iPrtTmpRowNowkRow;
+            int startColIdx = iPrtTgtRowNo - 2;
             int periodStartIdx = periodStartColNo;
             Dictionary<string, int> periodColIdxs = new Dictionary<string, int>();
 
@@ -235,8 +235,9 @@ namespace MelbeNor.mitenix
                             sht.Cells[iPrtTmpRowNowkRow, itemColNo].Value =
                             "  " + itemCdName;
                             // The column offset comes from the header match; a period with no
-                            // header gives -1 and a negative index here.
-                            outputArr[(iPrtTmpRowNowkRow - startColIdx), (colIdx - periodStartIdx)] = value;
+                            // header gives -1 and its amount is skipped.
+                            if (colIdx > 0)
+                                outputArr[(iPrtTmpRowNowkRow - startColIdx), (colIdx - periodStartIdx)] = value;
 
                             stdNameIdx.ReplaceName(itemCodeList[codeLoop],
                             itemCdName + ":" + iPrtTmpRowNowkRow);
@@ -253,7 +254,8 @@ namespace MelbeNor.mitenix
                             sht.Cells[iPrtTgtRowNo, itemColNo].Value =
                                 "  " + itemCdName.Substring(0, sepakerIdx);
 
-                            outputArr[(iPrtTgtRowNo - startColIdx), (colIdx - periodStartIdx)] = value;
+                            if (colIdx > 0)
+                                outputArr[(iPrtTgtRowNo - startColIdx), (colIdx - periodStartIdx)] = value;
                         }//printend
 
                     }
