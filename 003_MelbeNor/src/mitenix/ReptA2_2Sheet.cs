@@ -111,10 +111,10 @@ namespace MelbeNor.mitenix
         public void CopyRangeForA5_2()
         {
             List<string> pdList = reptInfo.FromPeriodList;
-            Excel.Range sourceRng = sht.Range[sht.Cells[78, startCol], sht.Cells[80, startCol]];
+            Excel.Range sourceRng = sht.Range[sht.Cells[78, startRangeCol], sht.Cells[80, startRangeCol]];
 
             // Targets begin at the fixed column 9 whatever startCol is, so they line up with the
-            // next period column only when startCol is 8.
+            // next period column only when startRangeCol is 8.
             int targetCol = 9;
             for (int i = 1; i < pdList.Count; i++)
             {
