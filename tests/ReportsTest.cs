@@ -190,7 +190,7 @@ namespace MelbeNor.Tests
             {
                 // 報告営業利益 2100 − 修正 150 + 調整 80
                 ExcelWorksheet sum = p.Workbook.Worksheets["4-1.1 正常収益力分析(サマリ）"];
-                Assert.Equal(2030.0, N(sum, "J30"));
+                Assert.Equal(2030.0, N(sum, "K30"));
                 ExcelWorksheet ne = p.Workbook.Worksheets[SheetConst.SIM_NAME_A4_1_2_NORMAL_EARN];
                 Assert.Equal(new[] { 10000.0, 11000, 12000 }, new[] { N(ne, "E96"), N(ne, "F96"), N(ne, "G96") });
                 Assert.Equal(new[] { 1300.0, 1700, 2030 }, new[] { N(ne, "E102"), N(ne, "F102"), N(ne, "G102") });

@@ -57,7 +57,7 @@ namespace MelbeNor.mitenix
             // シートendrow
             endRow = 35;
             // 開始列
-            startCol = 8;
+            startCol = 9;
             // 明細開始列
             startRangeCol = startCol;
             // 比較表示の場合、その期間記入行
