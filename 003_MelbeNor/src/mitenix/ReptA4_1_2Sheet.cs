@@ -254,11 +254,13 @@ namespace MelbeNor.mitenix
         {
             this.InitSheetAnalysisItemInfo();
 
-            // Only groups 1 to 3 are processed when columns are inserted, while the copy version
-            // processes all six groups.
+            // All six groups are processed when columns are inserted, as in the copy version.
             InitSheetWithInsCol(_tmplAnalysisGroup1StartRow, _tmplAnalysisGroup1EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
             InitSheetWithInsCol(_tmplAnalysisGroup2StartRow, _tmplAnalysisGroup2EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
             InitSheetWithInsCol(_tmplGroup3StartRow, _tmplGroup3EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
+            InitSheetWithInsCol(_tmplGroup4StartRow, _tmplGroup4EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
+            InitSheetWithInsCol(_tmplGroup5StartRow, _tmplGroup5EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
+            InitSheetWithInsCol(_tmplGroup6StartRow, _tmplGroup6EndRow, this.startCol, this.startRangeCol, reptInfo.FromPeriodList, reptInfo.ToPeriodList, true);
 
             // 単位情報を表示
             this.PrinttUnitInfo();
