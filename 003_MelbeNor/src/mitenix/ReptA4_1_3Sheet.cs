@@ -89,6 +89,10 @@ namespace MelbeNor.mitenix
 		private void InitSheetWithInsColStd()
 		{
 			int copySize = reptInfo.FromPeriodList.Count - 2;
+			if (copySize < 0)
+			{
+				copySize = 0;
+			}
 
 			int renderStartCol1 = 3;
 			int startCol1 = 2;
@@ -132,9 +136,9 @@ namespace MelbeNor.mitenix
 			int j = iStartCol;
 			for (int k = 0; k < periodFromList.Count; k++)
 			{
-				// Both writes go to the same cell, so the "To" period overwrites the "From～" text.
+				// The "From～" text goes to the upper heading row and the "To" period to the row below.
 				sht.Cells[iStartRow - 2, j].value = periodFromList[k] + "～";
-				sht.Cells[iStartRow - 2, j].value = periodToList[k];
+				sht.Cells[iStartRow - 1, j].value = periodToList[k];
 				j++;
 			}
 		}
