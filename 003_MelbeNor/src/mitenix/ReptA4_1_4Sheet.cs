@@ -169,7 +169,7 @@ namespace MelbeNor.mitenix
                 chartObj.Chart.SetSourceData(sourceRange, Missing.Value);
 
                 // 項目軸に期間を設定
-                Range xValueRange = sht.Range[sht.Cells[63, startRangeCol - 1], sht.Cells[63, iCopyCol]];
+                Range xValueRange = sht.Range[sht.Cells[63, startRangeCol - 1], sht.Cells[63, iCopyCol - 1]];
                 ((Series)chartObj.Chart.SeriesCollection(1)).XValues = xValueRange;
 
                 // 系列名を戻す
