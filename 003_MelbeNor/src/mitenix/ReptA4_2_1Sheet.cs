@@ -113,11 +113,11 @@ namespace MelbeNor.mitenix
             // gets a copy of it, so formats and formulas match.
             Excel.Range tmpr = sht.Range[sht.Cells[startRow, 1], sht.Cells[startRow, sht.UsedRange.Columns.Count]];
 
-            // With more than two items this adds Count - 1 rows, e.g. 5 items give 4 inserted rows
+            // With more than one item this adds Count - 1 rows, e.g. 5 items give 4 inserted rows
             // plus the template row.
             for (int i = 1; i < itemDataList.Count; i++)
             {// 空行を挿入
-                if (itemDataList.Count <= 2) { continue; }
+                if (itemDataList.Count < 2) { continue; }
 
                 tmpr.Copy();
 
