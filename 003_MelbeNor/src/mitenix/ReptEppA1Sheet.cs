@@ -140,7 +140,7 @@ namespace MelbeNor.mitenix {
             List<string> periodList = pd.GetPeriodList();
 
             // 縦横に開始する位置
-            int startRowNo = prtRowNo - 2;
+            int startRowNo = prtRowNo - 2 + Math.Max(0, stdNameIdx.GetPrtCodeList().Count - 1);
             int endRowNo = rowSize;
             int endColNo = endCol - periodStartColNo + 1;
 
