@@ -145,7 +145,15 @@ namespace MelbeNor.app
 
 						if (ret)
 						{
-								ret = mitenix.SaveSimParameters(CommonConst.REG_MODE.INSERT, simName, _projInfo);
+								try
+								{
+										ret = mitenix.SaveSimParameters(CommonConst.REG_MODE.INSERT, simName, _projInfo);
+								}
+								catch
+								{
+										this.RollbackTranscation();
+										throw;
+								}
 						}
 
 						if (ret)
@@ -193,7 +201,15 @@ namespace MelbeNor.app
 
 						if (ret)
 						{
-								ret = mitenix.SaveSimParameters(CommonConst.REG_MODE.INSERT, simName, pjInfo);
+								try
+								{
+										ret = mitenix.SaveSimParameters(CommonConst.REG_MODE.INSERT, simName, pjInfo);
+								}
+								catch
+								{
+										this.RollbackTranscation();
+										throw;
+								}
 						}
 
 						if (ret)
@@ -381,7 +397,15 @@ namespace MelbeNor.app
 				{
 						SimMngMitenix mitenix = (SimMngMitenix)this.CreateMitenixInstance(typeof(SimMngMitenix));
 						this.BeginTransaction();
-						mitenix.SaveInputParams(pjName, simName, parSet);
+						try
+						{
+								mitenix.SaveInputParams(pjName, simName, parSet);
+						}
+						catch
+						{
+								this.RollbackTranscation();
+								throw;
+						}
 						this.EndTransaction();
 				}
 

@@ -231,13 +231,14 @@ namespace MelbeNor.mitenix
                 
                 try
                 {
-                    // A failed insert affects only this parameter. The remaining parameters are
-                    // still attempted, and the caller is not told about the failure.
+                    // A failed insert stops the loop, and the exception is passed on to the
+                    // caller.
                     simADao.ExecUpdate("insert_a6_param", ssprmList);
                 }
                 catch (Exception ex)
                 {
                     string eMsg = ex.Message;
+                    throw;
                 }
             }
 
