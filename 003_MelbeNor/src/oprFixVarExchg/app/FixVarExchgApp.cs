@@ -29,11 +29,21 @@ namespace MelbeNor.oprFixVarExchg.app
             // DBトランザクション処理開始
             base.BeginTransaction();
 
-            //変換変更済のデータがあれば削除する
-            mitenix.DeleteFixVarData(delInfo);
+            bool result;
+            try
+            {
+                //変換変更済のデータがあれば削除する
+                mitenix.DeleteFixVarData(delInfo);
 
-            // 変動費固定費変更情報の保存
-            bool result = mitenix.SaveData(recombInfo);
+                // 変動費固定費変更情報の保存
+                result = mitenix.SaveData(recombInfo);
+            }
+            catch
+            {
+                // DBロールバック処理
+                base.RollbackTranscation();
+                throw;
+            }
 
             // 結果によって処理を分ける
             if (result)
@@ -49,7 +59,7 @@ namespace MelbeNor.oprFixVarExchg.app
 
             // When the save reports false, the delete of previously converted rows is rolled back
             // too, so both steps commit together or not at all; an exception thrown by either step
-            // skips both EndTransaction and the rollback.
+            // rolls the transaction back and is passed on to the caller.
             return result;
         }
 
