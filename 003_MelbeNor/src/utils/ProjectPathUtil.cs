@@ -119,8 +119,8 @@ namespace MelbeNor.utils
 		public static void ShareFolder(string path)
 		{
 			System.Security.AccessControl.FileSystemAccessRule allowRule = new System.Security.AccessControl.FileSystemAccessRule(
-				 new System.Security.Principal.NTAccount("everyone"),                           // 全員を示すグループ名
-				 System.Security.AccessControl.FileSystemRights.FullControl,                    // フルコントロールを許可する
+				 new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.AuthenticatedUserSid, null), // 認証済みユーザーを示すSID
+				 System.Security.AccessControl.FileSystemRights.Modify,                         // 変更を許可する
 				 System.Security.AccessControl.InheritanceFlags.ContainerInherit |
 				 System.Security.AccessControl.InheritanceFlags.ObjectInherit,
 				 System.Security.AccessControl.PropagationFlags.None,
