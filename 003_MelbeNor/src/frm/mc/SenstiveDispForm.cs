@@ -149,6 +149,7 @@ namespace MelbeNor.frm.mc
 
             MemoryStream ms = new MemoryStream();
             _sensChart.SaveImage(ms, ChartImageFormat.Bmp);
+            ms.Position = 0;
             Image chartImage = Image.FromStream(ms);
 
             ArrayList sensList = new ArrayList();
