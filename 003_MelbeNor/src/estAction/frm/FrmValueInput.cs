@@ -399,11 +399,11 @@ namespace MelbeNor.estAction.frm
             // slots 0 to 5, so GetRateList must return at least five values.
             m_orgParams = new double[len + 1];
             // Casting to int truncates toward zero, so 12.9 is kept as 12 and -3.7 as -3.
-            m_orgParams[0] = (int)par.GetCurrRate();
+            m_orgParams[0] = (long)par.GetCurrRate();
 
             for (int i = 0; i < len; i++)
             {
-                m_orgParams[i + 1 ] = (int)rates[i];
+                m_orgParams[i + 1 ] = (long)rates[i];
             }
 
             InitParams();
@@ -418,18 +418,18 @@ namespace MelbeNor.estAction.frm
         /// </summary>
         private void InitParams()
         {
-            m_txt1P.Text = ((int)m_orgParams[1]).ToString();
-            m_txt2P.Text = ((int)m_orgParams[2]).ToString();
-            m_txt3P.Text = ((int)m_orgParams[3]).ToString();
-            m_txt4P.Text = ((int)m_orgParams[4]).ToString();
-            m_txt5P.Text = ((int)m_orgParams[5]).ToString();
+            m_txt1P.Text = ((long)m_orgParams[1]).ToString();
+            m_txt2P.Text = ((long)m_orgParams[2]).ToString();
+            m_txt3P.Text = ((long)m_orgParams[3]).ToString();
+            m_txt4P.Text = ((long)m_orgParams[4]).ToString();
+            m_txt5P.Text = ((long)m_orgParams[5]).ToString();
 
-            m_lblCurrValue.Text = ((int)m_orgParams[0]).ToString();
-            m_lbl1P.Text = ((int)m_orgParams[1]).ToString();
-            m_lbl2P.Text = ((int)m_orgParams[2]).ToString();
-            m_lbl3P.Text = ((int)m_orgParams[3]).ToString();
-            m_lbl4P.Text = ((int)m_orgParams[4]).ToString();
-            m_lbl5P.Text = ((int)m_orgParams[5]).ToString();
+            m_lblCurrValue.Text = ((long)m_orgParams[0]).ToString();
+            m_lbl1P.Text = ((long)m_orgParams[1]).ToString();
+            m_lbl2P.Text = ((long)m_orgParams[2]).ToString();
+            m_lbl3P.Text = ((long)m_orgParams[3]).ToString();
+            m_lbl4P.Text = ((long)m_orgParams[4]).ToString();
+            m_lbl5P.Text = ((long)m_orgParams[5]).ToString();
         }
 
         /// <summary>
