@@ -92,24 +92,24 @@ namespace MelbeNor.app
 				public bool SaveResultAs(PjInfo projInfo, string simName, string simCmt, ExcelApp xlsApp)
 				{
 						bool ret = true;
-						string folderName;
-						string destPath;
 						string fileName;
+						string simFolderName;
+						string basePath;
 
 						SimMngMitenix mitenix = (SimMngMitenix)this.CreateMitenixInstance(typeof(SimMngMitenix));
-						mitenix.SplitXlsPath(xlsApp.GetInputFilePath(), out fileName, out destPath, out folderName);
+						mitenix.SplitXlsPath(xlsApp.GetInputFilePath(), out basePath, out simFolderName, out fileName);
 
 						// 保存先のフォルダパスを作成する
 						string savePath = "";
 						// With no parent folder name, results go under a SimResults subfolder;
 						// otherwise the simulation folder is created next to the current one.
-						if (destPath.Length == 0)
+						if (simFolderName.Length == 0)
 						{
-								savePath = fileName + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
+								savePath = basePath + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
-								savePath = fileName + simName + System.IO.Path.DirectorySeparatorChar;
+								savePath = basePath + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 
 						if (!System.IO.Directory.Exists(savePath))
@@ -123,13 +123,13 @@ namespace MelbeNor.app
 										// Any workbook already saved under this name is removed
 										// first so SaveAs does not meet an existing file; a failed
 										// delete is ignored.
-										System.IO.File.Delete(savePath + folderName);
+										System.IO.File.Delete(savePath + fileName);
 								}
 								catch (Exception) { }
 						}
 
 						// 新規Excelファイルを作成し、ActiveWorkbookを当該ブックに変更する
-						xlsApp.SaveAs(savePath + folderName);
+						xlsApp.SaveAs(savePath + fileName);
 						// The workbook is saved and Excel closed before the database insert, so on
 						// rollback the saved file has to be deleted by hand below.
 						xlsApp.Quit();
@@ -137,11 +137,11 @@ namespace MelbeNor.app
 						// This is the same object as projInfo, so the caller's SheetsFilePath is
 						// changed even when the insert later fails.
 						PjInfo _projInfo = projInfo;
-						_projInfo.SheetsFilePath = savePath + folderName;
+						_projInfo.SheetsFilePath = savePath + fileName;
 
 						this.BeginTransaction();
 
-						ret = mitenix.InsertSimResultInfo(_projInfo, simName, simCmt, folderName);
+						ret = mitenix.InsertSimResultInfo(_projInfo, simName, simCmt, fileName);
 
 						if (ret)
 						{
@@ -165,7 +165,7 @@ namespace MelbeNor.app
 								this.RollbackTranscation();
 								// Database rollback does not undo the file write, so the newly
 								// saved workbook is removed here.
-								System.IO.File.Delete(savePath + folderName);
+								System.IO.File.Delete(savePath + fileName);
 						}
 
 						return ret;
@@ -174,21 +174,21 @@ namespace MelbeNor.app
 				public bool InsertSimResult(PjInfo pjInfo, string simName, string simCmt)
 				{
 						bool ret = true;
-						string folderName;
-						string destPath;
 						string fileName;
+						string simFolderName;
+						string basePath;
 
 						SimMngMitenix mitenix = (SimMngMitenix)this.CreateMitenixInstance(typeof(SimMngMitenix));
-						mitenix.SplitXlsPath(pjInfo.SheetsFilePath, out fileName, out destPath, out folderName);
+						mitenix.SplitXlsPath(pjInfo.SheetsFilePath, out basePath, out simFolderName, out fileName);
 
 						// 保存先のフォルダパスを作成する
 						string savePath = "";
 						// The workbook is moved into SimResults\<simName>\ unless its parent
 						// folder is already named after this simulation; in that case the save
 						// path is the folder that already holds it and the workbook stays there.
-						if (destPath.Length == 0 || !destPath.Equals(simName))
+						if (simFolderName.Length == 0 || !simFolderName.Equals(simName))
 						{
-								savePath = fileName + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
+								savePath = basePath + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
@@ -197,7 +197,7 @@ namespace MelbeNor.app
 
 						this.BeginTransaction();
 
-						ret = mitenix.InsertSimResultInfo(pjInfo, simName, simCmt, folderName);
+						ret = mitenix.InsertSimResultInfo(pjInfo, simName, simCmt, fileName);
 
 						if (ret)
 						{
@@ -217,24 +217,24 @@ namespace MelbeNor.app
 								// File work happens only after both database inserts succeed, but
 								// before commit; a failure here throws with the transaction still
 								// open.
-								bool isSameFile = (savePath + folderName).Equals(pjInfo.SheetsFilePath, StringComparison.OrdinalIgnoreCase);
+								bool isSameFile = (savePath + fileName).Equals(pjInfo.SheetsFilePath, StringComparison.OrdinalIgnoreCase);
 								if (!System.IO.Directory.Exists(savePath))
 								{
 										ProjectPathUtil.CreateFolder(savePath);
 								}
 								else if (!isSameFile)
 								{
-										System.IO.File.Delete(savePath + folderName);
+										System.IO.File.Delete(savePath + fileName);
 								}
 								// Excelファイルを保存先へ移動する
 								if (!isSameFile)
 								{
-										System.IO.File.Copy(pjInfo.SheetsFilePath, savePath + folderName);
+										System.IO.File.Copy(pjInfo.SheetsFilePath, savePath + fileName);
 										System.IO.File.Delete(pjInfo.SheetsFilePath);
 								}
 								// The caller's PjInfo is updated in place, so the caller sees the
 								// new workbook location after a successful insert.
-								pjInfo.SheetsFilePath = savePath + folderName;
+								pjInfo.SheetsFilePath = savePath + fileName;
 								this.EndTransaction();
 						}
 						else
