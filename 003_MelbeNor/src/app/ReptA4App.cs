@@ -290,13 +290,13 @@ namespace MelbeNor.app
             }
 
             PeriodsData adjData2 = reptA4Mitenix.GetAdjData(pjName, fromPeriod, toPeriod,basItmCd,null);
-            var tmp04Dao = (ReptA5Mitenix)this.CreateMitenixInstance(typeof(ReptA5Mitenix));
+            var reptA5Mitenix = (ReptA5Mitenix)this.CreateMitenixInstance(typeof(ReptA5Mitenix));
 
             PeriodsData plMdyData = new PeriodsData(pjName);
             List<string> periodCodes = reptInfo.ToPeriodList;
             for (int i = 0; i < periodCodes.Count; i++ )
             {
-                var pdata = tmp04Dao.GetPlMdyData(pjName, periodCodes[i], basItmCd);
+                var pdata = reptA5Mitenix.GetPlMdyData(pjName, periodCodes[i], basItmCd);
                 plMdyData.Merge(pdata);
             }
  
