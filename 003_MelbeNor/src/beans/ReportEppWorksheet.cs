@@ -541,7 +541,7 @@ namespace MelbeNor.beans {
         /// Sign rule by row markers: scans columns left of endCol for the marker text and rewrites
         /// each marker with its debit/credit code, which later columns read as the same marker.
         /// </summary>
-        protected double NormalizeSheetRowItemValue_1(int row, int endCol, ItemInfo item) {
+        protected double NormalizeSheetRowItemValueByMarker(int row, int endCol, ItemInfo item) {
             if (item == null) {
                 return 0;
             }
@@ -636,7 +636,7 @@ namespace MelbeNor.beans {
                 return ret;
 
             } else {
-                return NormalizeSheetRowItemValue_1(row, endCol, item);
+                return NormalizeSheetRowItemValueByMarker(row, endCol, item);
             }
         }
 

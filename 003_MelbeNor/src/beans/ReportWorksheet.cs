@@ -127,7 +127,7 @@ namespace MelbeNor.beans
                         {
                             // Only DC-CREDIT or DC-DEBIT is kept; any other text leaves the code
                             // empty, and an empty code sends sign handling to the marker scan in
-                            // NormalizeSheetRowItemValue_1.
+                            // NormalizeSheetRowItemValueByMarker.
                             item.debitCreditCd = codeVar;
                         }
                     }
@@ -552,7 +552,7 @@ namespace MelbeNor.beans
         /// with the matching DC code, which later columns read as the same marker, and only the
         /// first marker is used.
         /// </summary>
-        protected double NormalizeSheetRowItemValue_1(int row, int endCol, ItemInfo item)
+        protected double NormalizeSheetRowItemValueByMarker(int row, int endCol, ItemInfo item)
         {
             // シートに出力された比計算より、正規の貸借方向を設定する
             if (item == null)
@@ -666,7 +666,7 @@ namespace MelbeNor.beans
             {
                 // Used only when the template gives no debit/credit code for the row; the result
                 // then depends on marker text in the row.
-                return NormalizeSheetRowItemValue_1(row, endCol, item);
+                return NormalizeSheetRowItemValueByMarker(row, endCol, item);
 
             }
         }
