@@ -538,7 +538,7 @@ namespace MelbeNor.mitenix
         /// <param name="fnaCdName"></param>
         /// <param name="pd"></param>
         /// <param name="stdNameIdx"></param>
-        protected void PrintWithDetail_11111(Worksheet sht, int itemRowNo, BasicPrtInfo prtInfo, string finaCd, string fnaCdName, PeriodsData pd, ItemCodeNameIndex stdNameIdx)
+        protected void PrintWithDetail(Worksheet sht, int itemRowNo, BasicPrtInfo prtInfo, string finaCd, string fnaCdName, PeriodsData pd, ItemCodeNameIndex stdNameIdx)
         {
             // Detail rows are allocated starting one row below the summary row, so the first
             // detail prints at itemRowNo + 1.
