@@ -186,13 +186,14 @@ namespace MelbeNor.app
 						// The workbook is moved into SimResults\<simName>\ unless its parent
 						// folder is already named after this simulation; in that case the save
 						// path is the folder that already holds it and the workbook stays there.
-						if (simFolderName.Length == 0 || !simFolderName.Equals(simName))
+						bool isSameFile = simFolderName.Length > 0 && simFolderName.Equals(simName);
+						if (!isSameFile)
 						{
 								savePath = basePath + "SimResults" + System.IO.Path.DirectorySeparatorChar + simName + System.IO.Path.DirectorySeparatorChar;
 						}
 						else
 						{
-								savePath = System.IO.Path.GetDirectoryName(pjInfo.SheetsFilePath) + System.IO.Path.DirectorySeparatorChar;
+								savePath = basePath + simFolderName + System.IO.Path.DirectorySeparatorChar;
 						}
 
 						this.BeginTransaction();
@@ -217,7 +218,6 @@ namespace MelbeNor.app
 								// File work happens only after both database inserts succeed, but
 								// before commit; a failure here throws with the transaction still
 								// open.
-								bool isSameFile = (savePath + fileName).Equals(pjInfo.SheetsFilePath, StringComparison.OrdinalIgnoreCase);
 								if (!System.IO.Directory.Exists(savePath))
 								{
 										ProjectPathUtil.CreateFolder(savePath);
