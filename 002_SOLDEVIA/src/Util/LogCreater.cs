@@ -26,8 +26,8 @@ namespace SOLDEVIA.Util
         {
             try
             {
-                XmlConfigurator.Configure(new FileInfo(EnvInfoManager.GetLogConfigPath()));
                 _log = LogManager.GetLogger(LOG_MANAGER_NAME);
+                XmlConfigurator.Configure(new FileInfo(EnvInfoManager.GetLogConfigPath()));
                 MemoryStream outputStream = new MemoryStream();
                 XmlWriterSettings settings = new XmlWriterSettings();
                 settings.Encoding = new UTF8Encoding(false);
