@@ -40,9 +40,9 @@ namespace MelbeNor.estAction
                 PlCmnProc plProc = new PlCmnProc(xlsApp, base._pagesFrm.GetA6ParamSet());
                 ret = plProc.InputByValue("1"
                                             , 49 
-                                            , 61
-                                            , "特別損益（非事業）"
                                             , 40
+                                            , "特別損益（非事業）"
+                                            , 61
                                             , "CheckBox47");
             }
             return ret;
