@@ -218,6 +218,10 @@ namespace MelbeNor.Tests
             Assert.All(run.GetOutputItems(), o => Assert.Equal(n, o.Value.Count));
             OutputItem fcf = McTestSteps.Output(run, "FCF");
             Assert.Equal(n, fcf.getHistogram(fcf.DivideCount).TotalCount);
+            // 0〜1 の狭い範囲でも、10区間の度数は区間ごとに分かれる
+            OutputItem narrow = new OutputItem(fcf.SheetInfo, "FCF");
+            narrow.Value = Enumerable.Range(0, 10).Select(i => i / 10.0 + 0.05).ToList();
+            Assert.Equal(10, narrow.getHistogram(10).Histogram.Count);
             // 原価率が上がればFCFは下がる
             Assert.True(McTestSteps.Correlation(cost.Value, fcf.Value) < -0.8);
 

@@ -58,9 +58,8 @@ namespace MelbeNor.beans.mc
             }
 
             for( int i = 0; i < _divAreaCenter.Count; i++ ){
-                // Centres are rounded to whole numbers, so small spans can give several bins the
-                // same histogram key.
-                _divAreaCenter[i] = Math.Round(_divAreaCenter[i]);
+                // Centres are rounded to the three decimals of the histogram keys ("#.000").
+                _divAreaCenter[i] = Math.Round(_divAreaCenter[i], 3);
             }
 
         }
