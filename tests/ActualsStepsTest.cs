@@ -5,6 +5,7 @@ using MelbeNor.app;
 using MelbeNor.beans;
 using MelbeNor.constant;
 using MelbeNor.frm;
+using MelbeNor.helper;
 using MelbeNor.oprFixVarExchg.app;
 using MelbeNor.utils;
 using Xunit;
@@ -116,7 +117,7 @@ namespace MelbeNor.Tests
         public void RecombinationIsSavedAndReopenedWithItsRows()
         {
             TestEnv.Setup();
-            TestData.NewProjectWithActuals(PJ, PERIOD);
+            TestData.NewProjectWithActuals(PJ, "2012/03", PERIOD);
             RecombineApp app = TestEnv.App<RecombineApp>();
             // 給料手当から労務費へ 500 を組み替える（HlpRecombineItemSetter の手順）
             ItemRecombineInfo info = Exchange(app, "241", "232", true);
@@ -133,6 +134,7 @@ namespace MelbeNor.Tests
             Assert.Equal(500, stored.GetDestItemAt(PERIOD, 0).ItemValue);
             Assert.Equal(1500, stored.GetSrcItemAt(PERIOD, 0).ItemValue);
             Assert.Equal("memo", stored.GetCommentAt(PERIOD, 0));
+            Assert.Equal(1, RowsGoneAfterDeletingAndSwitchingPeriods(new FrmRecombine(PJ, new HlpRecombineItemSetter(PJ), false, "千円"), "_gdItemList", 1));
 
             // 全額を組み替えた給料手当にもう一行足すと、残りは元の金額に戻らずマイナスになる
             ItemRecombineInfo twice = Exchange(app, "241", "232", true);
@@ -167,7 +169,7 @@ namespace MelbeNor.Tests
         public void ModificationIsSavedAndADuplicateReferenceNumberIsRefused()
         {
             TestEnv.Setup();
-            TestData.NewProjectWithActuals(PJ, PERIOD);
+            TestData.NewProjectWithActuals(PJ, "2012/03", PERIOD);
             AmountMdyApp app = TestEnv.App<AmountMdyApp>();
             // 借方 売掛金 / 貸方 製品売上高 300（HlpAmountMdy の手順）
             AmountMdyInfo info = new AmountMdyInfo(PJ);
@@ -183,6 +185,9 @@ namespace MelbeNor.Tests
             ItemInfo dbt = stored.GetBebtItemAt(PERIOD, 0);
             Assert.Equal(new object[] { "103", 1, 300d }, new object[] { dbt.ItemCd, dbt.RefNo, dbt.ItemValue });
             Assert.Equal("201", stored.GetCerditItemAt(PERIOD, 0).ItemCd);
+
+            // 画面で期の行をすべて削除し、別の期へ移って戻っても、削除した行は戻らない
+            Assert.Equal(2, RowsGoneAfterDeletingAndSwitchingPeriods(new FrmItemModify(PJ, "千円"), "_gdDbtCrdtList", 2));
         }
 
         [Fact]
@@ -256,6 +261,26 @@ namespace MelbeNor.Tests
             item.RefNo = refNo;
             item.ItemValue = amount;
             return item;
+        }
+
+        /// <summary>画面で今の期の先頭から count 行を削除し、別の期へ移って戻ったときに減っているグリッドの行数</summary>
+        private static int RowsGoneAfterDeletingAndSwitchingPeriods(Form frm, string gridName, int count)
+        {
+            using (frm)
+            {
+                frm.Show();
+                DataGridView grid = (DataGridView)frm.Controls.Find(gridName, true)[0];
+                ComboBox period = (ComboBox)frm.Controls.Find("_cmbPeriod", true)[0];
+                int rows = grid.Rows.Count;
+                for (int i = 0; i < count; i++)
+                {
+                    grid.Rows[0].Selected = true;
+                    ((Button)frm.Controls.Find("_btnDel", true)[0]).PerformClick();
+                }
+                period.SelectedIndex = 1;
+                period.SelectedIndex = 0;
+                return rows - grid.Rows.Count;
+            }
         }
 
         private static Excel.Worksheet OpenInputSheet(out ExcelApp xls)

@@ -537,6 +537,12 @@ namespace MelbeNor.helper {
                     hasPeriodItemData = true;
                 }
             }
+            // 全行を削除した期も、削除情報を保持しているので取得済みとする
+            for (int i = 0; i < this._deletedData.GetCountAll() && !hasPeriodItemData; i++) {
+                if (period.Equals(this._deletedData.GetPeriodAt(i))) {
+                    hasPeriodItemData = true;
+                }
+            }
 
             return hasPeriodItemData;
         }

@@ -63,6 +63,12 @@ namespace MelbeNor.helper {
                     inRecombineInfo = true;
                 }
             }
+            // 全行を削除した期も、削除情報を保持しているので取得済みとする
+            for (int i = 0; i < _deletedInfo.GetCount() && (!inRecombineInfo); i++) {
+                if (period.Equals(_deletedInfo.GetPeriodAt(i))) {
+                    inRecombineInfo = true;
+                }
+            }
             if (!inRecombineInfo) { 
                 ItemRecombineInfo tmpInfo = apl.GetProjectRecombineItems(pjName,period);
                 for (int i = 0; i < tmpInfo.GetCount(); i++) {
