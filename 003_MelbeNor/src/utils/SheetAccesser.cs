@@ -39,9 +39,9 @@ namespace MelbeNor.utils
             {
                 // Shapes that are not Forms 2.0 checkboxes fail one of the casts below and are
                 // skipped, so only real checkboxes enter the map.
-                dynamic objCtl = xlsSht.Shapes.Item(j).OLEFormat.Object;
                 try
                 {
+                    dynamic objCtl = xlsSht.Shapes.Item(j).OLEFormat.Object;
                     Microsoft.Office.Interop.Excel.OLEObject xlsOle = (Microsoft.Office.Interop.Excel.OLEObject)objCtl;
                     Microsoft.Vbe.Interop.Forms.CheckBox ck = (Microsoft.Vbe.Interop.Forms.CheckBox)xlsOle.Object;
                     int iValue = 0;
@@ -344,9 +344,10 @@ namespace MelbeNor.utils
             // 文章で作った、ComboBoxの値取得
             for (int c = 1; c <= xlsSht.Shapes.Count; c++)
             {
-                dynamic objCtl = xlsSht.Shapes.Item(c).OLEFormat.Object;
+                dynamic objCtl = null;
                 try
                 {
+                    objCtl = xlsSht.Shapes.Item(c).OLEFormat.Object;
                     Microsoft.Office.Interop.Excel.OLEObject xlsOle = (Microsoft.Office.Interop.Excel.OLEObject)objCtl;
                     Microsoft.Vbe.Interop.Forms.ComboBox co = (Microsoft.Vbe.Interop.Forms.ComboBox)xlsOle.Object;
 
@@ -420,9 +421,10 @@ namespace MelbeNor.utils
             // 文章で作った、ComboBoxの値取得
             for (int c = 1; c <= xlsSht.Shapes.Count; c++)
             {
-                dynamic objCtl = xlsSht.Shapes.Item(c).OLEFormat.Object;
+                dynamic objCtl = null;
                 try
                 {
+                    objCtl = xlsSht.Shapes.Item(c).OLEFormat.Object;
                     Microsoft.Office.Interop.Excel.OLEObject xlsOle = (Microsoft.Office.Interop.Excel.OLEObject)objCtl;
                     Microsoft.Vbe.Interop.Forms.ComboBox co = (Microsoft.Vbe.Interop.Forms.ComboBox)xlsOle.Object;
 
