@@ -24,8 +24,8 @@ namespace MelbeNor.utils
         }
 
         /// <summary>
-        /// This returns the square root of the sum of squared deviations, not divided by the count.
-        /// Example: {1,3} with mean 2 gives sqrt(2).
+        /// This returns the variance, the mean of the squared deviations.
+        /// Example: {1,3} with mean 2 gives 1.
         /// </summary>
         public static double calVar(double[] dataList)
         {
@@ -41,7 +41,7 @@ namespace MelbeNor.utils
                 double wk = dataList[i] - avg;
                 rtnVal += wk * wk;
             }
-            rtnVal = (double)Math.Sqrt(rtnVal);
+            rtnVal = (double)(rtnVal / dataList.Length);
                             
             return rtnVal;
         }
