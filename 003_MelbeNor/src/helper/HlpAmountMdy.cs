@@ -538,10 +538,8 @@ namespace MelbeNor.helper {
                 }
             }
             // 全行を削除した期も、削除情報を保持しているので取得済みとする
-            for (int i = 0; i < this._deletedData.GetCountAll() && !hasPeriodItemData; i++) {
-                if (period.Equals(this._deletedData.GetPeriodAt(i))) {
-                    hasPeriodItemData = true;
-                }
+            if (this._deletedData.GetCount(period) > 0) {
+                hasPeriodItemData = true;
             }
 
             return hasPeriodItemData;

@@ -64,10 +64,8 @@ namespace MelbeNor.helper {
                 }
             }
             // 全行を削除した期も、削除情報を保持しているので取得済みとする
-            for (int i = 0; i < _deletedInfo.GetCount() && (!inRecombineInfo); i++) {
-                if (period.Equals(_deletedInfo.GetPeriodAt(i))) {
-                    inRecombineInfo = true;
-                }
+            if (_deletedInfo.GetCount(period) > 0) {
+                inRecombineInfo = true;
             }
             if (!inRecombineInfo) { 
                 ItemRecombineInfo tmpInfo = apl.GetProjectRecombineItems(pjName,period);
